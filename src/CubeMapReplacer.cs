@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+public class CubeMapReplacer : MonoBehaviour
+{
+
+	GameObject jet;
+	public Cubemap cubeMap;
+
+
+	void Start()
+	{
+
+	}
+
+
+	void Update()
+	{
+	}
+}
