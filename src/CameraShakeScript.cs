@@ -24,6 +24,12 @@ public class CameraShakeScript : MonoBehaviour
         originalPos = camTransform.localPosition;
     }
 
+    /// <summary>Starts a one-second shake (an enemy missile hit on the jet).</summary>
+    public void DoShake()
+    {
+        shake = 1f;
+    }
+
     void Update()
     {
         // shake counts down in seconds when decreaseFactor is 1. Setting it above zero from

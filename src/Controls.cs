@@ -752,7 +752,7 @@ public class Controls : MonoBehaviour {
 			healthBar.pixelInset = new Rect(0,0,Screen.width/36.9f,Screen.width/3.555f-(stats.Damage + 3.7f));
 		}
 		if (other.collider.tag == "Enemy_Missile" && HP > 0) {
-			gameObject.GetComponent<CameraShakeOne>().DoShake();
+			gameObject.GetComponent<CameraShakeScript>().DoShake();
 			HP-= 25;
 			
 			// missileHitSource is only created in Start on level 0 when the clip exists, which is

@@ -72,7 +72,7 @@ public class TriggerHit : MonoBehaviour {
 			// Keeps the new missile from hitting this trigger's own collider when it spawns.
 			Physics.IgnoreCollision(missileMaterial.collider,collider);
 			smoke.SetActive(true);
-			enemy.GetComponent<MovingEnemyScript>().target = null;
+			enemy.GetComponent<MovingEnemyScript_Test>().target = null;
 			enemy.GetComponent<TurretTargetingScript>().target = null;
 			target.GetComponent<Rigidbody>().useGravity = true;
 			// These indices depend on the player plane's child order.

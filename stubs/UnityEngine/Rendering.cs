@@ -1,0 +1,271 @@
+// Stand-in for the Unity engine: cameras with real projection math, GUI elements with their screen
+// rectangles, and renderers, materials, textures, audio, animation and particles as state only.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60;
+        public float nearClipPlane = 0.3f, farClipPlane = 1000;
+        public bool orthographic;
+        public float depth;
+        public float aspect => (float)Screen.width / Screen.height;
+
+        public static Camera main =>
+            Engine.SceneObjects().Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
+                .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+
+        float TanHalf => Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
+
+        public Vector3 WorldToViewportPoint(Vector3 p)
+        {
+            var local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+            float z = Mathf.Abs(local.z) < 1e-6f ? 1e-6f : local.z;
+            return new Vector3(0.5f + local.x / (z * TanHalf * aspect) / 2, 0.5f + local.y / (z * TanHalf) / 2, local.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 p) => ViewportToScreenPoint(WorldToViewportPoint(p));
+        public Vector3 ViewportToScreenPoint(Vector3 v) => new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
+
+        public Ray ScreenPointToRay(Vector3 s)
+        {
+            var dir = new Vector3((2 * s.x / Screen.width - 1) * TanHalf * aspect, (2 * s.y / Screen.height - 1) * TanHalf, 1);
+            return new Ray(transform.position, transform.rotation * dir);
+        }
+    }
+
+    public class AudioListener : Behaviour { public static float volume = 1; }
+
+    public class GUIElement : Behaviour
+    {
+        /// <summary>The element's rectangle on screen: viewport position times the screen, plus pixelInset.</summary>
+        public Rect GetScreenRect()
+        {
+            var p = transform.position;
+            var inset = this is GUITexture t ? t.pixelInset : new Rect(0, 0, 0, 0);
+            return new Rect(p.x * Screen.width + inset.x, p.y * Screen.height + inset.y, inset.width, inset.height);
+        }
+
+        public bool HitTest(Vector3 screenPosition) => GetScreenRect().Contains(screenPosition);
+        public bool HitTest(Vector3 screenPosition, Camera camera) => HitTest(screenPosition);
+    }
+
+    public class GUITexture : GUIElement
+    {
+        public Texture texture;
+        public Rect pixelInset;
+        public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+    }
+
+    public class GUIText : GUIElement
+    {
+        public string text = "";
+        public int fontSize;
+        public Color color = Color.white;
+        public Material material = new Material();
+        public Font font;
+    }
+
+    public class TextMesh : Component
+    {
+        public string text = "";
+        public Color color = Color.white;
+        public int fontSize;
+    }
+
+    public class Font : Object { }
+    public class Mesh : Object { }
+    public class Shader : Object { }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; protected set; } = 64;
+        public virtual int height { get; protected set; } = 64;
+    }
+
+    public class Cubemap : Texture { }
+
+    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+
+    public class Texture2D : Texture
+    {
+        readonly byte[] pixels;
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+        {
+            this.width = width; this.height = height;
+            pixels = new byte[width * height * 3];
+        }
+
+        /// <summary>Reads the frame, which the stand-in does not render: a blank frame.</summary>
+        public void ReadPixels(Rect source, int destX, int destY, bool mipmaps = false) => Array.Clear(pixels, 0, pixels.Length);
+        public void Apply() { }
+
+        /// <summary>A real PNG of the texture (8-bit RGB, no filter, zlib-deflated).</summary>
+        public byte[] EncodeToPNG()
+        {
+            var raw = new MemoryStream();
+            for (int y = 0; y < height; y++) { raw.WriteByte(0); raw.Write(pixels, y * width * 3, width * 3); }
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+            var header = new MemoryStream();
+            WriteInt(header, width); WriteInt(header, height);
+            header.Write(new byte[] { 8, 2, 0, 0, 0 });
+            Chunk(png, "IHDR", header.ToArray());
+            var z = new MemoryStream();
+            using (var deflate = new ZLibStream(z, CompressionLevel.Optimal, true)) deflate.Write(raw.ToArray());
+            Chunk(png, "IDAT", z.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        static void WriteInt(Stream s, int v) { s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v); }
+
+        static uint Crc32(byte[] data)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in data)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            return ~crc;
+        }
+
+        static void Chunk(Stream s, string type, byte[] data)
+        {
+            WriteInt(s, data.Length);
+            var body = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            s.Write(body);
+            WriteInt(s, (int)Crc32(body));
+        }
+    }
+
+    public class Material : Object
+    {
+        public Color color = Color.white;
+        public Texture mainTexture;
+        public readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+        public readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
+        public Material() { }
+        public Material(Material source) { color = source.color; mainTexture = source.mainTexture; }
+        public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset;
+        public Vector2 GetTextureOffset(string property) => offsets.TryGetValue(property, out var v) ? v : Vector2.zero;
+        public void SetVector(string property, Vector4 v) => vectors[property] = v;
+        public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public Material material = new Material();
+        public Material sharedMaterial { get => material; set => material = value; }
+        public Material[] materials { get => new[] { material }; set => material = value[0]; }
+        public string sortingLayerName = "Default";
+        internal override void OnCopied() => material = new Material(material);
+    }
+
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { }
+    public class LineRenderer : Renderer { }
+    public class TrailRenderer : Renderer { public float time; }
+    public class ParticleRenderer : Renderer { }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public bool loop = true;
+        public float startSpeed, startSize = 1, startLifetime = 1;
+        public bool enableEmission = true;
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
+        public void Pause() => isPlaying = false;
+    }
+
+    public class AudioClip : Object { public float length = 1; }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop, playOnAwake = true, mute;
+        public float volume = 1, pitch = 1, minDistance = 1, maxDistance = 500, time;
+        public bool isPlaying { get; private set; }
+        /// <summary>Clips started with PlayOneShot, newest last.</summary>
+        public readonly List<AudioClip> oneShots = new List<AudioClip>();
+        public void Play() { isPlaying = true; time = 0; }
+        public void Play(ulong delay) => Play();
+        public void Stop() { isPlaying = false; time = 0; }
+        public void Pause() => isPlaying = false;
+        public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
+        public void PlayOneShot(AudioClip clip, float volume) => oneShots.Add(clip);
+        void Awake() { if (playOnAwake && clip != null) Play(); }
+        internal override void OnCopied() { isPlaying = false; }
+    }
+
+    public enum AnimationBlendMode { Blend, Additive }
+    public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+
+    public class AnimationState
+    {
+        public string name;
+        public float time, speed = 1, weight, length = 1;
+        public bool enabled;
+        public AnimationBlendMode blendMode;
+        public WrapMode wrapMode;
+    }
+
+    public class Animation : Behaviour
+    {
+        Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        public string playing;
+        public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name };
+        public bool isPlaying => playing != null;
+        public bool Play() { playing = "default"; return true; }
+        public bool Play(string name) { this[name].enabled = true; playing = name; return true; }
+        public void CrossFade(string name) => Play(name);
+        public void Stop() => playing = null;
+        public bool IsPlaying(string name) => playing == name;
+        internal override void OnCopied() => states = new Dictionary<string, AnimationState>();
+    }
+
+    public class Light : Behaviour { public float intensity = 1; public Color color = Color.white; }
+
+    public class GUIStyle { public string name = ""; }
+    public class GUISkin : Object
+    {
+        public GUIStyle GetStyle(string name) => new GUIStyle { name = name };
+    }
+
+    public static class GUI
+    {
+        /// <summary>What OnGUI drew this frame (the stand-in records draws and renders nothing).</summary>
+        public static readonly List<string> draws = new List<string>();
+        public static Matrix4x4 matrix = Matrix4x4.identity;
+        public static GUISkin skin = new GUISkin();
+        public static Color color = Color.white;
+
+        public static void DrawTexture(Rect position, Texture image) =>
+            draws.Add($"texture {image?.name} at {position}" + (matrix.angle != 0 ? $" rotated {matrix.angle:F0}" : ""));
+
+        public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue, GUIStyle slider, GUIStyle thumb)
+        {
+            draws.Add($"slider at {position} value {value:F1}");
+            return value;
+        }
+
+        public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) =>
+            VerticalSlider(position, value, topValue, bottomValue, null, null);
+    }
+
+    public static class GUIUtility
+    {
+        public static void RotateAroundPivot(float angle, Vector2 pivot) =>
+            GUI.matrix = new Matrix4x4 { angle = GUI.matrix.angle + angle, pivot = pivot, scale = GUI.matrix.scale };
+    }
+}
