@@ -25,8 +25,8 @@ public static partial class Scenes
         var fb = Obj("FacebookObject");
         fb.AddComponent<FacebookIntegration>();
         var test = fb.AddComponent<testcode>();
-        test.button = Gui("facebookLoginButton", 0.4f, 0.9f, 80, 40);
-        test.button2 = Gui("facebookShareButton", 0.5f, 0.9f, 80, 40);
+        test.button = Gui("facebookLoginButton", 0.1f, 0.94f, 80, 36);
+        test.button2 = Gui("facebookShareButton", 0.18f, 0.94f, 80, 36);
     }
 
     public static void MainMenu()

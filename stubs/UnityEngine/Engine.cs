@@ -133,7 +133,8 @@ namespace UnityEngine
 
         internal static void Report(MonoBehaviour mb, string name, Exception e)
         {
-            string line = $"{e.GetType().Name} in {mb.GetType().Name}.{name} ({mb.name}): {e.Message}";
+            string at = e.StackTrace?.Split('\n').FirstOrDefault()?.Trim();
+            string line = $"{e.GetType().Name} in {mb.GetType().Name}.{name} ({mb.name}): {e.Message} {at}";
             Errors.Add(line + "\n" + e.StackTrace);
             Console.WriteLine("[error] " + line);
         }
