@@ -38,6 +38,7 @@ public class Device
                 var key = Input.KeyFromName(string.Join(" ", words.Skip(1)));
                 Input.Down.Add(key); Input.Held.Add(key); Frame();
                 Input.Up.Add(key); Frame();
+                Frame();
                 break;
             case "tilt": Input.acceleration = new Vector3(F(words[1]), F(words[2]), F(words[3])); Frame(); break;
             case "axis": Input.Axes[words[1]] = F(words[2]); Frame(); break;
@@ -60,7 +61,7 @@ public class Device
         Input.Touches.Clear(); Input.Down.Clear(); Input.Up.Clear(); Input.Held.Clear();
     }
 
-    /// <summary>A finger down, held for some frames, and up, at one point of the screen.</summary>
+    /// <summary>A finger down, held for some frames, and up, at one point of the screen; then a frame without input.</summary>
     public void Touch(Vector2? point, int heldFrames)
     {
         if (point == null) return;
@@ -69,6 +70,7 @@ public class Device
         Input.Touches.Add(new Touch { fingerId = finger, position = p, phase = TouchPhase.Began }); Frame();
         for (int i = 0; i < heldFrames; i++) { Input.Touches.Add(new Touch { fingerId = finger, position = p, phase = TouchPhase.Stationary }); Frame(); }
         Input.Touches.Add(new Touch { fingerId = finger, position = p, phase = TouchPhase.Ended }); Frame();
+        Frame();
     }
 
     /// <summary>The centre of a GUI element, or of a collider as the enabled camera sees it.</summary>

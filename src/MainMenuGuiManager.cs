@@ -1422,8 +1422,40 @@ public class MainMenuGuiManager : MonoBehaviour
          }
     }
 
+    /// <summary>
+    /// Picks a level model while the level or campaign list is open: a touch that begins and ends
+    /// on the same child of levelModels, as a ray from the current camera sees it. Child i calls
+    /// LoadLevel(i + 1), so children 10-12 give challenge, the campaign list and survival.
+    /// </summary>
     void TouchDetection()
     {
+        if ((menuState == 1 || menuState == 5) && Moga_Input.touchCount > 0)
+        {
+            RaycastHit hit;
+            GameObject touched = null;
+            if (Physics.Raycast(currentCamera.ScreenPointToRay(Moga_Input.GetTouch(0).position), out hit)
+                && hit.transform.parent == levelModels.transform)
+            {
+                touched = hit.transform.gameObject;
+            }
+            if (Moga_Input.GetTouch(0).phase == TouchPhase.Began)
+            {
+                go = touched;
+            }
+            else if (Moga_Input.GetTouch(0).phase == TouchPhase.Ended)
+            {
+                end = touched;
+                endRacastCheck = go != null && end == go;
+                go = null;
+                for (int i = 0; endRacastCheck && i < levelModels.transform.childCount; i++)
+                {
+                    if (levelModels.transform.GetChild(i).gameObject == end)
+                    {
+                        LoadLevel(i + 1);
+                    }
+                }
+            }
+        }
     }
 
 
@@ -1609,8 +1641,91 @@ public class MainMenuGuiManager : MonoBehaviour
         obj.pixelInset = new Rect(0, 0, obj.pixelInset.width - 20, obj.pixelInset.height);
     }
 
+    /// <summary>
+    /// Controller navigation of the root menu (items 0 new game, 1 instructions, 2 hangar,
+    /// 3 about us, 4 settings, 5 achievements) and of the hangar (20 artillery, 21 jets,
+    /// 22 health): right and left move, the highlighted item is grown, and B presses it as a tap
+    /// would. The settings screen navigates itself.
+    /// </summary>
     void MogaMenus()
     {
+        int firstItem, lastItem;
+        if (menuState == 0)
+        {
+            firstItem = 0;
+            lastItem = 5;
+            mogaMenuState = -1;
+            mogaHangarState = 0;
+        }
+        else if (menuState == 4)
+        {
+            firstItem = 20;
+            lastItem = 22;
+        }
+        else
+        {
+            return;
+        }
+
+        if (mogaMenuItemId < firstItem || mogaMenuItemId > lastItem)
+        {
+            mogaMenuItemId = firstItem;
+        }
+        if (Moga_Input.GetKeyUp("right") || Moga_Input.GetKeyUp(KeyCode.Joystick1Button5))
+        {
+            mogaMenuItemId = mogaMenuItemId >= lastItem ? firstItem : mogaMenuItemId + 1;
+        }
+        if (Moga_Input.GetKeyUp("left") || Moga_Input.GetKeyUp(KeyCode.Joystick1Button4))
+        {
+            mogaMenuItemId = mogaMenuItemId <= firstItem ? lastItem : mogaMenuItemId - 1;
+        }
+        if (menuState == 4)
+        {
+            mogaHangarState = mogaMenuItemId;
+        }
+
+        if (mogaMenuItemId != decreaseId)
+        {
+            DecreaseSize(decreaseId);
+            switch (mogaMenuItemId)
+            {
+                case 0: IncreaseSize(newGameButton); break;
+                case 1: IncreaseSize(instructionsButton); break;
+                case 2: IncreaseSize(hangarButton); break;
+                case 3: IncreaseSize(aboutUsButton); break;
+                case 4: IncreaseSize(settingsButton); break;
+                case 5: IncreaseSize(achievement); break;
+                case 22: IncreaseSize(healthButton); break;
+            }
+            decreaseId = mogaMenuItemId;
+        }
+
+        if (Moga_Input.GetKeyUp("b") || Moga_Input.GetKeyUp(KeyCode.Joystick1Button14))
+        {
+            switch (mogaMenuItemId)
+            {
+                case 0: OpenNewGameMenu(); break;
+                case 1: InstructionsButtonPressed(); break;
+                case 2: HangarButtonPressed(); break;
+                case 3: AboutUsButtonPressed(); break;
+                case 4:
+                    // As the settings tap: mogaMenuState -2 makes the back press save the settings.
+                    mogaMenuState = -2;
+                    SettingsButtonPressed();
+                    guiGameObject.SetActive(true);
+                    gameObject.GetComponent<MainMenuSettingsScript>().enabled = true;
+                    break;
+                case 5: PressAchievementButton(); break;
+                case 20: ArtilleryButtonPressed(); break;
+                case 21: JetsButtonPressed(); break;
+                case 22: HealthButtonPressed(); break;
+            }
+            // A screen opened from the root is a submenu that Escape steps back from.
+            if (menuState > 0)
+            {
+                mogaMenuState = menuState;
+            }
+        }
     }
 
 
@@ -1769,6 +1884,21 @@ public class MainMenuGuiManager : MonoBehaviour
     {
         LogScreenToGoogle("MainMenu Instructions Screen");
 
+        HideRootMenu();
+
+        clickSource.Play();
+        instructionsScreen.gameObject.SetActive(true);
+        // menuState 2 is the instructions screen; only back is active there.
+        menuState = 2;
+
+		back.gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// Hides the social and root buttons when a screen opens over the root; Back shows them again.
+    /// </summary>
+    void HideRootMenu()
+    {
         facebook.gameObject.SetActive(false);
         loggedIn.gameObject.SetActive(false);
 
@@ -1783,21 +1913,34 @@ public class MainMenuGuiManager : MonoBehaviour
         settingsButton.enabled = false;
         leaderBoard.enabled = false;
         achievement.enabled = false;
-
-        clickSource.Play();
-        instructionsScreen.gameObject.SetActive(true);
-        // menuState 2 is the instructions screen; only back is active there.
-        menuState = 2;
-
-		back.gameObject.SetActive(true);
     }
 
     void AboutUsButtonPressed() //aboutUsButton...
     {
+        LogScreenToGoogle("MainMenu AboutUs Screen");
+        HideRootMenu();
+        clickSource.Play();
+        aboutUsScreen.gameObject.SetActive(true);
+        // menuState 3 is the about-us screen; only back is active there.
+        menuState = 3;
+        back.gameObject.SetActive(true);
     }
 
     void HangarButtonPressed() //HangarButton
     {
+        LogScreenToGoogle("MainMenu Hangar Screen");
+        HideRootMenu();
+        // The hangar is seen through the hangar camera, with the selected jet on the pivot.
+        menuCam.enabled = false;
+        hangarCam.enabled = true;
+        currentCamera = hangarCam;
+        pivot.renderer.enabled = true;
+        ShowSelectedJet(stats.slectedJetId);
+        clickSource.Play();
+        // menuState 4 runs Hangar() each frame; hangarState 0 is its base view.
+        menuState = 4;
+        hangarState = 0;
+        back.gameObject.SetActive(true);
     }
 
     void ArtilleryButtonPressed()
@@ -2146,6 +2289,7 @@ public class MainMenuGuiManager : MonoBehaviour
     {
         for (int i = 0; i < newJets.Length; i++)
         {
+            newJets[i].SetActive(i == id);
         }
     }
 
