@@ -33,6 +33,8 @@ public static partial class Scenes
     {
         Services();
         if (GameObject.Find("ChartboostInitializer") == null) Add<ChartboostInitializer>("ChartboostInitializer");
+        var ads = Add<AddController>("adBanner", null, 0.3f, 0.02f);
+        ads.list = new[] { Gui("adBannerImage", 0.3f, 0.02f, 400, 60, ads.transform).gameObject };
 
         var menu = Obj("MainMenu");
         var mm = menu.AddComponent<MainMenuGuiManager>();

@@ -23,6 +23,7 @@ public sealed class Play : IDisposable
         Console.SetOut(trace);
         Engine.Reset();
         GameStatistics.DestroyInstance();
+        FB.Reset();
         UnityEngine.Random.InitState(1);
         Scenes.Register();
         Engine.LoadScene(scene);

@@ -7,6 +7,9 @@ public static class FB
     public static bool IsInitialized { get; private set; }
     public static bool IsLoggedIn { get; private set; }
 
+    /// <summary>For tests: a new session, not initialised and logged out.</summary>
+    internal static void Reset() { IsInitialized = IsLoggedIn = false; }
+
     public static void Init(Action onInitComplete)
     {
         IsInitialized = true;
