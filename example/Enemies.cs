@@ -45,12 +45,12 @@ public static partial class Scenes
                 com.tank.SetActive(false);
                 break;
             case 3:
-                var damocles = Damocles(l, 0, 150, 600);
+                var damocles = Damocles(l, 0, -20, 600);
                 var height = Obj("Level3Height").AddComponent<Level3HeightScript>();
                 height.DAMOCLES = damocles.transform;
-                height.topLeftMessage = com.topLeftMessage;
-                Fill(height);
-                var trigger = Zone(l, "level3Trigger", 0, 60, 300, 40);
+                height.topLeftMessage = Add<GUIText>("altitudeMessage", null, 0.45f, 0.9f);
+                height.distanceIndicator = Add<GUIText>("distanceIndicator", null, 0.45f, 0.85f);
+                var trigger = Zone(l, "level3Trigger", 0, -15, 300, 40);
                 trigger.smoke = com.gameObject;
                 trigger.democles = damocles.transform;
                 Fill(trigger);

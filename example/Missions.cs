@@ -18,7 +18,9 @@ public static partial class Scenes
     public static void Mission(int level)
     {
         Services();
-        Body("Terrain", null, 0, -5, 0, 1, "Terrain_Ground").GetComponent<BoxCollider>().size = new Vector3(6000, 10, 6000);
+        // Level 3 is flown below the radar, under y 0: its ground lies deeper.
+        float ground = level == 3 ? -60 : 0;
+        Body("Terrain", null, 0, ground - 5, 0, 1, "Terrain_Ground").GetComponent<BoxCollider>().size = new Vector3(6000, 10, 6000);
         var centerOfMap = Obj("centerOfMap", null, 0, 100, 0).transform;
 
         var manager = Obj("GameManager");
@@ -31,6 +33,7 @@ public static partial class Scenes
         hide.enabled = false;
 
         var player = Player(level, centerOfMap);
+        player.transform.position = new Vector3(0, ground + (level == 3 ? 45 : 60), 0);
         var controls = player.GetComponent<Controls>();
 
         com.level = level;
@@ -65,6 +68,7 @@ public static partial class Scenes
         gui.calibrationText = Gui("calibrationText", 0, 0.7f);
         gui.pauseButton = Gui("pauseButton", 0.95f, 0.92f);
         gui.targetDestroyed = Gui("targetDestroyed", 0.35f, 0.75f);
+        gui.isScudSequence = level == 1 || level == 2 || level == 5;
         gui.scud = Body("scud", null, 0, 0, 300);
         gui.scudSmoke = Obj("scudSmoke", gui.scud.transform);
         gui.scudSmoke.SetActive(false);

@@ -665,11 +665,11 @@ public class Comunicator : MonoBehaviour {
 		int tempSecondTwo = tempTotalMinute % 60;
 		
 		
-		// The seconds result is offset by 60 without borrowing a minute: with primarySeconds = 300
-		// and 70 s elapsed, minutes = 5-1 = 4 and seconds = 60+(0-10) = 50. The displayed "4:50"
-		// is one minute high, and seconds runs from 60 down to 1 instead of 59 to 0.
+		// A minute is borrowed when the seconds go below zero: with primarySeconds = 300 and 70 s
+		// elapsed, minutes = 5-1-1 = 3 and seconds = 0-10+60 = 50, so "3:50" is shown.
 		minutes= tempMinuteTwo-minutes;
-		seconds = 60+(tempSecondTwo-seconds);
+		seconds = tempSecondTwo-seconds;
+		if (seconds < 0) { seconds += 60; minutes--; }
 
 		stats.minutesRemaining = minutes;
 		stats.secondsRemaining = seconds;
@@ -686,9 +686,8 @@ public class Comunicator : MonoBehaviour {
 			if((minutes*60)+seconds <= 1 && (! IsPrimaryLevelComplete)){stats.NumberOfPrimaryTargetsDestroyed = stats.NumberOfPrimaryTargets;}
 		}
 
-		// Because of the +60 offset, seconds <= 1 with minutes <= 0 is reached once minutes has
-		// reached zero and seconds is down to 1. From then on the condition stays true every
-		// frame, so launchScud and the ending camera are set again on each call.
+		// Seconds <= 1 with minutes <= 0 is reached when at most one second is left. From then on
+		// launchScud and the ending camera are set again on each call while it holds.
 		if(seconds <= 1 && minutes <= 0)
 		{
 			stats.launchScud = true;

@@ -1834,6 +1834,7 @@ public class Controls : MonoBehaviour {
 					gameObject.GetComponent<SmoothLookAt>().enabled = true;
 				}
 				
+				outOfBoundsWarning.gameObject.SetActive(true);
 			}
 		}
 		

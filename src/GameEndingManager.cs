@@ -71,7 +71,7 @@ public class GameEndingManager : MonoBehaviour
 		mainMenu.pixelInset 				= new Rect ( 0, 0, ( int )( Screen.width / 4.40366f ), Screen.height / 2.7467f );
 		mainMenu.transform.position 		= new Vector3 ( 0.59f, 0.06f, 0.01f );
 		nextLevel.pixelInset 				= new Rect ( 0, 0, Screen.width / 4.403669f, Screen.height /2.74678f );
-		nextLevel.transform.position 		= new Vector3 ( 0.7f, 0.31f, 0.01f );
+		nextLevel.transform.position 		= new Vector3 ( 0.59f, 0.55f, 0.01f );
 		retry.pixelInset 					= new Rect ( 0, 0, ( int )( Screen.width / 4.40366f ), Screen.height / 2.7467f );
 		retry.transform.position 			= new Vector3 ( 0.7f, 0.31f, 0.01f );
 		playAgain.pixelInset 				= new Rect ( 0, 0, ( int )( Screen.width / 4.40366f ), Screen.height / 2.7467f );
@@ -165,10 +165,10 @@ public class GameEndingManager : MonoBehaviour
 		}
 		if (count && tempScore < score)
 		{
-			// Eases the shown score toward the target by a tenth of the gap each frame, cast to
-			// int. Starting from 0 toward 5000 it shows 500, then 950, then 1355, so the steps
-			// shrink as it nears the target.
-			tempScore = (int)Mathf.Lerp (tempScore, score, 0.1f);
+			// Eases the shown score toward the target by a tenth of the gap each frame, rounded up
+			// so the last steps still reach it. Starting from 0 toward 5000 it shows 500, then
+			// 950, then 1355, so the steps shrink as it nears the target.
+			tempScore = Mathf.CeilToInt (Mathf.Lerp (tempScore, score, 0.1f));
 			totalScore.text	= ""+tempScore;
 		}
 		// Pause menu choices made with the gamepad are carried out here.
