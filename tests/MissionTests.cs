@@ -27,3 +27,143 @@ public class MissionTests
         Assert.Equal("Targets  :  0/2", play.Find<GUIText>("topLeftMessage").text);
     }
 }
+
+public class FlightTests
+{
+    static Transform Player => GameObject.FindGameObjectWithTag("PlayerPlane").transform;
+
+    [Fact]
+    public void JetFliesStallsAboveItsCeilingAndTurnsBackAtTheBounds()
+    {
+        using var play = Missions.Flying(1);
+        var start = Player.position;
+        play.Do("wait 1");
+        Assert.True((Player.position - start).magnitude > 3);
+
+        Player.position = new Vector3(0, 310, 0);
+        play.Do("frames 2");
+        Assert.True(play.Shows("stallMessage"));
+        Assert.False(play.Stats.movePlane);
+        Player.position = new Vector3(0, 150, 0);
+        play.Do("frames 2");
+        Assert.False(play.Shows("stallMessage"));
+        Assert.True(play.Stats.movePlane);
+
+        Player.position = new Vector3(0, 150, 2600);
+        play.Do("frames 2");
+        Assert.True(play.Shows("outOfBoundsWarning"));
+        Assert.True(Player.GetComponent<SmoothLookAt>().enabled);
+    }
+
+    [Fact]
+    public void TiltPitchesTheJetAndASwipeRollsIt()
+    {
+        using var play = Missions.Flying(1);
+        float pitch = Player.eulerAngles.x;
+        play.Do("tilt 0 -0.2 -0.2", "wait 1");
+        Assert.NotEqual(pitch, Player.eulerAngles.x, 1);
+        play.Do("touch 300 300 Began", "touch 420 300 Moved", "frames 5");
+        var controls = Player.GetComponent<Controls>();
+        Assert.Equal(270, controls.jetShell.transform.localEulerAngles.z, 1);
+        Assert.True(controls.jetShellOuter.transform.localPosition.x > 0.2f);
+    }
+}
+
+public class WeaponTests
+{
+    static Transform Player => GameObject.FindGameObjectWithTag("PlayerPlane").transform;
+
+    [Fact]
+    public void GunsFireWhileHeldAndMissilesFollowTheUpgradeLevel()
+    {
+        using (var play = Missions.Flying(1))
+        {
+            play.Do("hold fireButton 30");
+            Assert.InRange(play.Stats.numberOfBulletsFired, 4, 7);
+            play.Do("tap missileButton");
+            Assert.Equal(1, play.Stats.NumberOfMissilesFired);
+            Assert.False(GameObject.Find("rightLauncher").GetComponent<MeshRenderer>().enabled);
+            Assert.NotNull(GameObject.Find("PlayerMissile(Clone)"));
+        }
+        using (var first = new Play(0))
+        {
+            Store.PayNextPurchase();
+            first.Stats.PurchaseProduct("missile_2");
+        }
+        using (var play = new Play(1, keepSaves: true))
+        {
+            play.Do("tap calibrateButton", "tap skip", "tap missileButton");
+            Assert.Equal(4, play.Stats.NumberOfMissilesFired);
+        }
+    }
+
+    [Fact]
+    public void HealthPackHealsWhenOwnedAndOffersThePurchaseWhenNot()
+    {
+        using var play = Missions.Flying(1);
+        var controls = Player.GetComponent<Controls>();
+        controls.HP = 40;
+        play.Do("tap healthButton");
+        Assert.Equal(100, controls.HP);
+        Assert.Equal(0, play.Stats.NumberOfHealthPacksAvailable);
+        Assert.Contains("[analytics] HealthPack Used on Level1", play.Trace);
+        play.Do("tap healthButton");
+        Assert.True(play.Shows("purchaseHealthPopup"));
+        Assert.Equal(0, Time.timeScale);
+        play.Do("tap purchaseButton");
+        Assert.Contains("[store] healthpack: not paid", play.Trace);
+        Assert.Equal(0, play.Stats.NumberOfHealthPacksAvailable);
+        play.Do("tap dontShowThisAgainButton");
+        Assert.False(play.Shows("purchaseHealthPopup"));
+        Assert.Equal(1, Time.timeScale);
+        play.Do("tap nukeButton");
+        Assert.True(play.Shows("purchaseNukePopup"));
+        play.Do("tap purchaseCancel");
+        Assert.False(play.Shows("purchaseNukePopup"));
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void OwnedNukePlaysTheCinematicAndEndsTheLevel()
+    {
+        using (var first = new Play(0))
+        {
+            Store.PayNextPurchase();
+            first.Stats.PurchaseProduct("nuke");
+        }
+        using var play = new Play(1, keepSaves: true);
+        play.Do("tap calibrateButton", "tap skip", "tap nukeButton");
+        Assert.Equal(0, play.Stats.NumberOfNukesAvailable);
+        Assert.True(GameObject.Find("nuke") != null);
+        play.Do("wait 11");
+        Assert.Equal(3, play.Stats.gameState);
+        Assert.True(play.Shows("missionAccomplishedScreen"));
+    }
+}
+
+public class PauseTests
+{
+    [Fact]
+    public void PauseMenuChangesCameraAndControlsAppliedAndSavedOnResume()
+    {
+        using var play = Missions.Flying(1);
+        play.Do("tap pauseButton");
+        Assert.True(play.Stats.paused);
+        Assert.Equal(0, play.Stats.gameState);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(play.Shows("resumeButton"));
+        play.Do("tap orthogonalOn", "tap joystickOn", "tap musicOn");
+        Assert.True(play.Find<Camera>("closeCam").enabled);
+        play.Do("tap resumeButton");
+        Assert.Equal(1, play.Stats.gameState);
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(play.Find<Camera>("farCam").enabled);
+        Assert.False(play.Find<Camera>("closeCam").enabled);
+        Assert.True(play.Stats.oldJoystick);
+        GameStatistics.DestroyInstance();
+        var saved = GameStatistics.GetInstance("test");
+        Assert.Equal(2, saved.currentCamSettings);
+        Assert.Equal(3, saved.currentControlSettings);
+        Assert.False(saved.isMusicOn);
+    }
+}
