@@ -57,9 +57,10 @@ public static partial class Scenes
                 break;
             case 4:
                 var border = Zone(l, "borderTrigger", 0, 60, 300, 40);
-                border.enemy = EnemyJet(l, "enemyJet_0", 0, 100, 600, true).transform;
-                var enemyTurret = border.enemy.gameObject.AddComponent<TurretTargetingScript>();
-                Fill(enemyTurret);
+                // The border guard: a turret that also carries a parked jet's script, switched off.
+                var guard = Turret(l, "borderGuard", 0, 0, 700);
+                guard.gameObject.AddComponent<MovingEnemyScript_Test>().enabled = false;
+                border.enemy = guard.transform;
                 border.missile = l.enemyMissile;
                 border.launcher = Obj("borderLauncher", null, 0, 60, 600).transform;
                 border.smoke = Obj("borderSmoke");

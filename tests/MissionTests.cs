@@ -167,3 +167,83 @@ public class PauseTests
         Assert.False(saved.isMusicOn);
     }
 }
+
+public class EnemyTests
+{
+    [Fact]
+    public void EnemyJetsFallToTwoMissilesAndCountAsKills()
+    {
+        using var play = Missions.Flying(1);
+        Combat.ShootDown(play, "enemyJet_0Plane");
+        Assert.Null(GameObject.Find("enemyJet_0Plane"));
+        Assert.Equal(1, play.Stats.NumberOfPrimaryTargetsDestroyed);
+        Assert.Equal(1, play.Stats.numberOfJetsDestroyed);
+        Assert.Equal(2, play.Stats.numberOfMissilesHit_);
+        Assert.True(play.Shows("targetDestroyed"));
+        play.Do("wait 1");
+        Assert.False(play.Shows("targetDestroyed"));
+    }
+}
+
+public class EndOfMissionTests
+{
+    [Fact]
+    public void AccomplishedMissionShowsTheScoreSavesItAndNextLevelLoadsTheNextScene()
+    {
+        using var play = Missions.Flying(1);
+        gameServicesManager.getInstance().authenticateUser();
+        Combat.ShootDown(play, "enemyJet_0Plane");
+        Combat.ShootDown(play, "enemyJet_1Plane");
+        play.Do("frames 2");
+        Assert.Equal(3, play.Stats.gameState);
+        Assert.Equal("Mission Complete", play.Find<GUIText>("levelCompleteText").text);
+        Assert.True(play.Shows("missionAccomplishedScreen") && play.Shows("nextLevel") && play.Shows("playAgain"));
+        play.Do("wait 3");
+        int score = play.Stats.endingScore;
+        Assert.True(score > 2000);
+        Assert.Equal(score.ToString(), play.Find<GUIText>("totalScore").text);
+        Assert.Equal(score, play.Stats.GetHighScore());
+        Assert.Contains($"[games] score {score} -> HIGH_SCORE_LEADERBOARD_ID", play.Trace);
+        play.Do("tap nextLevel");
+        Assert.Equal("Level2", Application.loadedLevelName);
+        Assert.Contains("[analytics] NextLevelClicked on Level1", play.Trace);
+        Assert.DoesNotContain("PlayAgainClicked", play.Trace);
+    }
+
+    [Fact]
+    public void FailedMissionOffersRetryAndTheMainMenu()
+    {
+        using (var play = Missions.Flying(2))
+        {
+            Missions.Crash(play);
+            Assert.Equal(4, play.Stats.gameState);
+            Assert.Equal("Mission Failed \n Your Dead!!!", play.Find<GUIText>("levelCompleteText").text);
+            Assert.True(play.Shows("retry") && play.Shows("mainMenu"));
+            play.Do("tap retry");
+            Assert.Equal("Level2", Application.loadedLevelName);
+            Assert.Equal(-1, play.Stats.gameState);
+        }
+        using (var play = Missions.Flying(2))
+        {
+            Missions.Crash(play);
+            play.Do("tap mainMenu");
+            Assert.Equal("MainMenu", Application.loadedLevelName);
+        }
+    }
+
+    [Fact]
+    public void LevelFourEndsWithItsComicPages()
+    {
+        using var play = Missions.Flying(4);
+        var border = GameObject.Find("borderTrigger").transform;
+        GameObject.FindGameObjectWithTag("PlayerPlane").transform.position = border.position;
+        play.Do("frames 3");
+        Assert.True(play.Stats.level4BorderCrossed);
+        Assert.NotNull(GameObject.Find("EnemyMissile(Clone)"));
+        play.Do("wait 2");
+        Assert.True(play.Shows("comicBook"));
+        for (int page = 0; page < 4; page++) play.Do("tap next", "wait 1.1");
+        Assert.True(play.Shows("missionAccomplishedScreen"));
+        Assert.False(play.Shows("comicBook"));
+    }
+}

@@ -45,6 +45,6 @@ public sealed class Play : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-        Assert.Empty(Engine.Errors);
+        Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
     }
 }
