@@ -247,6 +247,7 @@ public static partial class Scenes
         var srb = scud.AddComponent<Rigidbody>(); srb.useGravity = false;
         scud.AddComponent<DAMOCLESMissileScript>();
         s.scudMissile = Prefab(scud.transform);
+        s.scudLaunchDelay = 20;
         s.scudMissileLauchers = Enumerable.Range(0, 6).Select(i => { var g = Obj("scudLauncher_" + i, ship.transform, -10 + 4 * i, 10, 0); g.AddComponent<MeshRenderer>(); return g.transform; }).ToArray();
         s.scudTarget = Enumerable.Range(0, 6).Select(i => Obj("scudTarget_" + i, null, -300 + 120 * i, 0, 0).transform).ToArray();
         s.centerOfMap = l.centerOfMap;
@@ -269,6 +270,8 @@ public static partial class Scenes
         }).ToArray();
         s.target = s.targets[0];
         s.HealthMesh = Add<TextMesh>("hummerHealth", hummer.transform, 0, 3, 0);
+        s.startDelay = 5;
+        s.enemySpeed = 4;
         Turret(l, "turret_0", 20, 0, 400);
         var ambush = Zone(l, "ambushTrigger", 0, 1, 600, 10);
         ambush.enemyToBeActive = Turret(l, "ambushTurret", -20, 0, 700).gameObject;

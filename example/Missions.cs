@@ -45,7 +45,11 @@ public static partial class Scenes
         com.SecondaryLevelExists = com.numberOfSecondaryTargets > 0;
         com.topLeftMessageText = "Targets"; com.topRightMessageText = "Time"; com.bottomRightMessageText = "Destroy the targets";
         com.topLeftSecondMessageText = "Secondary"; com.secondaryRightMessageText = "Destroy the secondary targets";
-        com.closeCam = Cam("closeCam", player.transform, 0, 3, -10);
+        // The close camera hangs on a rig that the jet's own shake moves (an enemy missile hit),
+        // while the game manager's shake moves the camera itself (the sound barrier).
+        var rig = Obj("closeCamRig", player.transform, 0, 3, -10);
+        player.GetComponent<CameraShakeScript>().camTransform = rig.transform;
+        com.closeCam = Cam("closeCam", rig.transform);
         com.closeCam.tag = "MainCamera";
         com.farCam = Cam("farCam", player.transform, 0, 10, -30);
         com.fpsCam = Cam("fpsCam", player.transform, 0, 0.5f, 1);
@@ -62,7 +66,6 @@ public static partial class Scenes
         com.enemyIndicatorsSecondary = Obj("enemyIndicatorsSecondary");
         com.nuke = NukeCloud();
         com.skip = Gui("skip", 0.85f, 0.85f);
-        player.GetComponent<CameraShakeScript>().camTransform = com.closeCam.transform;
 
         gui.calibrateScreen = Gui("calibrateScreen", 0, 0, 1280, 720);
         gui.calibrationText = Gui("calibrationText", 0, 0.7f);

@@ -247,3 +247,102 @@ public class EndOfMissionTests
         Assert.False(play.Shows("comicBook"));
     }
 }
+
+public class HudTests
+{
+    [Fact]
+    public void CountdownShowsTheTimeLeftAndTimeUpEndsTheMission()
+    {
+        using (var play = new Play(1))
+        {
+            GameObject.Find("GameManager").GetComponent<Comunicator>().primarySeconds = 80;
+            play.Do("tap calibrateButton", "tap skip", "wait 10");
+            int left = 80 - (int)Time.timeSinceLevelLoad;
+            Assert.Equal($"Time  -  {left / 60}:{left % 60}", play.Find<GUIText>("topRightMessage").text);
+            Assert.Equal(left % 60, play.Stats.secondsRemaining);
+        }
+        using (var play = new Play(8))
+        {
+            GameObject.Find("GameManager").GetComponent<Comunicator>().primarySeconds = 5;
+            play.Do("tap calibrateButton", "tap skip", "wait 6");
+            Assert.True(play.Stats.launchScud);
+            Assert.Equal(4, play.Stats.gameState);
+            Assert.Equal("Mission Failed : Time's Up", play.Find<GUIText>("levelCompleteText").text);
+        }
+        using (var play = new Play(1))
+        {
+            GameObject.Find("GameManager").GetComponent<Comunicator>().primarySeconds = 5;
+            play.Do("tap calibrateButton", "tap skip", "wait 6");
+            Assert.True(GameObject.Find("scudSmoke") != null);
+            Assert.True(play.Find<Camera>("endingCamScudLaunch").enabled);
+            Assert.False(play.Stats.showControls);
+        }
+    }
+
+    [Fact]
+    public void RadarIndicatorsAndCameraShakeFollowTheFlight()
+    {
+        using var play = Missions.Flying(1);
+        var player = GameObject.FindGameObjectWithTag("PlayerPlane").transform;
+        GameObject.Find("enemyJet_0Plane").transform.position = player.position + new Vector3(0, 0, 100);
+        play.Do("frames 1");
+        Assert.Single(GUI.draws, d => d.StartsWith("texture blip_0"));
+        Assert.Contains(GUI.draws, d => d.StartsWith("texture radarBG"));
+        Assert.True(play.Shows("enemyJet_0Indicator"));
+        play.Do("tap pauseButton");
+        Assert.False(play.Shows("enemyJet_0Indicator"));
+        Assert.False(GameObject.Find("Radar").GetComponent<Radar>().enabled);
+        play.Do("tap resumeButton");
+        var cam = play.Find<Camera>("closeCam").transform;
+        var rest = cam.localPosition;
+        play.Stats.shakeCamera = true;
+        play.Do("frames 3");
+        Assert.NotEqual(rest, cam.localPosition);
+    }
+}
+
+public class EnemyFireTests
+{
+    static Transform Player => GameObject.FindGameObjectWithTag("PlayerPlane").transform;
+
+    [Fact]
+    public void TurretsFireInTheirZoneAndAnEnemyMissileHitCostsHealthAndShakes()
+    {
+        using var play = Missions.Flying(1);
+        Player.position = GameObject.Find("turret_0").transform.position + new Vector3(0, 60, -100);
+        play.Do("wait 1");
+        Assert.NotNull(GameObject.Find("TurretBullet(Clone)"));
+        var rig = GameObject.Find("closeCamRig").transform;
+        var rest = rig.localPosition;
+        var prefab = Player.GetComponent<Controls>();
+        var missile = (Rigidbody)Object.Instantiate(GameObject.Find("enemyJet_0Plane").GetComponent<MovingEnemyScript_Test>().missile, Player.position, Quaternion.identity);
+        play.Do("frames 2");
+        Assert.True(prefab.HP <= 75);
+        Assert.NotEqual(rest, rig.localPosition);
+    }
+
+    [Fact]
+    public void HelicoptersDamoclesAndTheHummerGoAboutTheirLevels()
+    {
+        using (var play = Missions.Flying(9))
+        {
+            Assert.Null(GameObject.Find("commanche_0"));
+            play.Do("wait 40");
+            var heli = GameObject.Find("commanche_0");
+            Assert.NotNull(heli);
+            Assert.True(Vector3.Distance(heli.transform.position, GameObject.Find("commanche_0Station").transform.position) < 140);
+        }
+        using (var play = Missions.Flying(3))
+        {
+            play.Do("wait 21");
+            Assert.NotNull(GameObject.Find("scudMissile(Clone)"));
+            Assert.Equal("NORMAL", play.Find<GUIText>("altitudeMessage").text);
+        }
+        using (var play = Missions.Flying(7))
+        {
+            var hummer = GameObject.Find("Hummer").transform;
+            play.Do("wait 8");
+            Assert.True(hummer.position.z > 55);
+        }
+    }
+}
