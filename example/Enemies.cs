@@ -170,6 +170,9 @@ public static partial class Scenes
         s.deathParticle = DeathParticle(name + "Explosion");
         s.centerOfMap = l.centerOfMap;
         s.stallTarget = l.controls.stallTarget;
+        s.minHeight = 40; s.maxHeight = 250; s.outerLimit = 2500;
+        s.speedChangeDelay = 5; s.choiceDelay = 4;
+        s.missileSpeed = 30; s.damp = 3; s.bulletSpeed = 60; s.bulletFireDelay = 0.5f;
         Fill(s);
         Indicator(l, name, jet.transform, primary);
         l.hidden.Add(holder);
@@ -291,6 +294,7 @@ public static partial class Scenes
             var rb = scud.AddComponent<Rigidbody>(); rb.useGravity = false;
             var m = scud.AddComponent<DAMOCLESMissileScript>();
             m.target = city.transform;
+            m.missileSpeed = 60; m.destroyAfterSeconds = 30;
             scud.SetActive(false);
             return scud.transform;
         }).ToArray();

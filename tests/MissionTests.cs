@@ -346,3 +346,74 @@ public class EnemyFireTests
         }
     }
 }
+
+public class LevelScriptTests
+{
+    static Transform Player => GameObject.FindGameObjectWithTag("PlayerPlane").transform;
+
+    [Fact]
+    public void LevelThreeMustBeFlownLowAndItsTriggerFinishesIt()
+    {
+        using (var play = Missions.Flying(3))
+        {
+            Player.position = new Vector3(0, 2, 0);
+            play.Do("frames 2");
+            Assert.Equal(4, play.Stats.gameState);
+            Assert.Equal("Mission Failed \n Your Spotted", play.Stats.missionFailMessage);
+        }
+        using (var play = Missions.Flying(3))
+        {
+            var damocles = GameObject.Find("DAMOCLES").transform;
+            Player.position = GameObject.Find("level3Trigger").transform.position;
+            play.Do("frames 2");
+            float height = damocles.position.y;
+            play.Do("wait 4");
+            Assert.True(damocles.position.y > height + 3);
+            Assert.Equal(3, play.Stats.gameState);
+        }
+    }
+
+    [Fact]
+    public void LevelEightLaunchesScudsAndFailsWhenOneHitsTheCity()
+    {
+        using var play = Missions.Flying(8);
+        play.Do("wait 21");
+        var scud = GameObject.Find("scud_0");
+        Assert.NotNull(scud);
+        scud.transform.position = GameObject.Find("city").transform.position;
+        play.Do("frames 2");
+        Assert.Equal(4, play.Stats.gameState);
+    }
+
+    [Fact]
+    public void ChallengeIntroFormationIsClearedBySkipAndWaterSplashesBelowTheJet()
+    {
+        using (var play = new Play(11))
+        {
+            Assert.Equal(0, play.Stats.level);
+            play.Do("tap calibrateButton");
+            Assert.NotNull(GameObject.Find("formationJet_1"));
+            play.Do("tap skip", "frames 2");
+            Assert.Null(GameObject.Find("formationJet_1"));
+            Assert.Null(GameObject.Find("ship_1"));
+        }
+        using (var play = Missions.Flying(1))
+        {
+            Player.position = new Vector3(0, 5, 0);
+            play.Do("frames 2");
+            Assert.NotNull(GameObject.Find("waterSplash"));
+        }
+    }
+
+    [Fact]
+    public void LevelTenPlaysItsEndingCutscene()
+    {
+        using var play = Missions.Flying(10);
+        Assert.Null(GameObject.Find("PlayerDummy"));
+        play.Do("wait 69");
+        Assert.NotNull(GameObject.Find("PlayerDummy"));
+        Assert.True(play.Find<Camera>("tempCam").enabled);
+        play.Do("wait 2.5");
+        Assert.Equal(0.2f, Time.timeScale, 3);
+    }
+}
