@@ -173,4 +173,25 @@ public class MainMenuTests
         play.Do("key escape");
         Assert.True(play.Shows("newGameButton"));
     }
+
+    [Fact]
+    public void JetsScreenOffersThePacksUnpaidAndBackKeepsAnOwnedJet()
+    {
+        using var play = new Play(0);
+        play.Do("tap settingsButton", "tap mogaButton", "tap back", "key right", "key right", "key b", "key right", "key b");
+        for (int i = 0; i < 4; i++) play.Do("tap rightNextJet");
+        Assert.True(play.Shows("purchaseButtonJets"));
+        play.Do("tap purchaseButtonJets");
+        Assert.True(play.Shows("migPack") && play.Shows("yesJet"));
+        play.Do("tap yesJet");
+        Assert.Contains("[store] mig_pack_1: not paid", play.Trace);
+        Assert.False(play.Stats.isJetPack_2_Purchased);
+        play.Do("tap back");
+        Assert.Equal(0, play.Stats.slectedJetId);
+        play.Do("key b", "tap leftNextJet", "tap leftNextJet", "tap back");
+        Assert.Equal(2, play.Stats.slectedJetId);
+        Assert.Equal("F22-Raptor", play.Find<MainMenuGuiManager>("MainMenu").jetNames.text);
+        GameStatistics.DestroyInstance();
+        Assert.Equal(2, GameStatistics.GetInstance("test").slectedJetId);
+    }
 }

@@ -48,8 +48,12 @@ public class ServicesTests
         }
         using (var play = new Play(0, keepSaves: true))
             Assert.False(play.Shows("adBannerImage"));
-        using (var play = new Play(1))
+        using (var play = Missions.Flying(1))
+        {
             Assert.Contains("[ads] cacheInterstitial Default", play.Trace);
+            Missions.Crash(play);
+            Assert.Contains("[ads] showInterstitial Default", play.Trace);
+        }
     }
 
     [Fact]
