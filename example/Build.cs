@@ -48,7 +48,7 @@ public static class Build
 
     public static void Hide(params Component[] parts) { foreach (var p in parts) p.gameObject.SetActive(false); }
 
-    static readonly Type[] assets = { typeof(Texture), typeof(Texture2D), typeof(Cubemap), typeof(AudioClip), typeof(Material), typeof(GUISkin), typeof(Font), typeof(Mesh) };
+    static readonly Type[] assets = { typeof(Texture), typeof(Texture2D), typeof(Cubemap), typeof(AudioClip), typeof(Material), typeof(GUISkin) };
 
     /// <summary>
     /// Gives each still-empty public field a blank: an object named after the field (with the

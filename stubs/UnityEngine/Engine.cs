@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<(Object obj, float at)> delayedDestroy = new List<(Object, float)>();
-        internal static readonly List<(MonoBehaviour mb, string method, float at)> delayedCalls = new List<(MonoBehaviour, string, float)>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static bool building;
@@ -32,7 +31,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var go in objects.ToList()) Kill(go);
-            objects.Clear(); coroutines.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear(); delayedCalls.Clear();
+            objects.Clear(); coroutines.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
             Errors.Clear(); pendingLevel = -1; QuitRequested = false;
             Time.Reset(); Input.Clear(); GUI.draws.Clear(); Physics.Reset();
         }
@@ -61,7 +60,6 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<GameObject> SceneObjects() => objects.Where(g => !g.isPrefab && !g.destroyed);
-        internal static IEnumerable<Component> AllComponents() => SceneObjects().SelectMany(g => g.components);
         internal static void Register(GameObject go) => objects.Add(go);
 
         /// <summary>The enabled components of type T on active scene objects.</summary>
@@ -83,7 +81,6 @@ namespace UnityEngine
             foreach (var m in live) if (!m.started && Runs(m)) { m.started = true; Call(m, "Start"); }
             foreach (var m in live) if (m.started && Runs(m)) Call(m, "Update");
             StepCoroutines(false);
-            foreach (var d in delayedCalls.Where(d => Time.time >= d.at).ToList()) { delayedCalls.Remove(d); if (Runs(d.mb)) Call(d.mb, d.method); }
             foreach (var d in delayedDestroy.Where(d => Time.time >= d.at).ToList()) { delayedDestroy.Remove(d); pendingDestroy.Add(d.obj); }
             foreach (var m in live) if (m.started && Runs(m)) Call(m, "LateUpdate");
             GUI.draws.Clear();

@@ -30,7 +30,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
             Engine.Clone(original, position, rotation);
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
 
         public static void Destroy(Object obj) { if (Alive(obj)) Engine.pendingDestroy.Add(obj); }
         public static void Destroy(Object obj, float t) { if (Alive(obj)) Engine.delayedDestroy.Add((obj, Time.time + t)); }
@@ -39,13 +38,9 @@ namespace UnityEngine
             var go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.AllComponents().OfType<T>().FirstOrDefault();
 
         internal Object ShallowCopy() => (Object)MemberwiseClone();
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class GameObject : Object
     {
@@ -82,7 +77,6 @@ namespace UnityEngine
         }
 
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
@@ -98,7 +92,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (var c in components) if (c is T t && !c.destroyed) return t; return default; }
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
         public T GetComponentInChildren<T>()
         {
@@ -114,11 +107,6 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>() =>
             transform.Hierarchy().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
-
-        public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var c in components.OfType<MonoBehaviour>().ToList()) Engine.Call(c, method, value);
-        }
 
         public Renderer renderer => GetComponent<Renderer>();
         public Collider collider => GetComponent<Collider>();
@@ -138,15 +126,12 @@ namespace UnityEngine
         public Transform transform => owner.transform;
         public override string name { get => owner.name; set => owner.name = value; }
         public string tag { get => owner.tag; set => owner.tag = value; }
-        public bool CompareTag(string t) => owner.tag == t;
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public Component GetComponent(string type) => owner.GetComponent(type);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
-        public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => owner.SendMessage(method, value, o);
 
         public Renderer renderer => owner.renderer;
         public Collider collider => owner.collider;
@@ -183,9 +168,7 @@ namespace UnityEngine
         internal bool awake, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
         public static void print(object message) => Debug.Log(message);
-        public void Invoke(string method, float time) => Engine.delayedCalls.Add((this, method, Time.time + time));
     }
 
     public enum Space { World, Self }
@@ -219,9 +202,6 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
         internal IEnumerable<Transform> Hierarchy() => new[] { this }.Concat(children.SelectMany(c => c.Hierarchy()));
 
-        public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-        public Transform FindChild(string n) => Find(n);
-
         internal Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
 
         public Vector3 position
@@ -239,13 +219,12 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
         public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -259,7 +238,6 @@ namespace UnityEngine
         public void Translate(Vector3 v, Space space) => position += space == Space.Self ? rotation * v : v;
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
         public void Translate(float x, float y, float z, Space space) => Translate(new Vector3(x, y, z), space);
-        public void Translate(Vector3 v, Transform relativeTo) => position += relativeTo == null ? v : relativeTo.rotation * v;
 
         public void Rotate(Vector3 e) => Rotate(e, Space.Self);
         public void Rotate(Vector3 e, Space space)
@@ -269,7 +247,6 @@ namespace UnityEngine
         }
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
         public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
-        public void Rotate(Vector3 axis, float angle) => localRot = localRot * Quaternion.AngleAxis(angle, axis);
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
         public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);

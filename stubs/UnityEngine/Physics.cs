@@ -34,32 +34,17 @@ namespace UnityEngine
         internal override Vector3 LocalCenter => center;
     }
 
-    public class SphereCollider : Collider
-    {
-        public float radius = 0.5f;
-        public Vector3 center;
-        internal override Vector3 LocalSize => Vector3.one * radius * 2;
-        internal override Vector3 LocalCenter => center;
-    }
-
-    public class CapsuleCollider : Collider { }
-    public class MeshCollider : Collider { }
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity;
+        public Vector3 velocity;
         public bool useGravity = true, isKinematic, freezeRotation;
-        public float mass = 1, drag;
-        public void AddForce(Vector3 force) => velocity += force / mass;
     }
 
     public class Collision
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider.transform;
-        public GameObject gameObject => collider.gameObject;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
-        public Vector3 relativeVelocity { get; internal set; }
     }
 
     public struct RaycastHit
@@ -72,7 +57,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
@@ -126,9 +111,8 @@ namespace UnityEngine
             }
             else if (enter)
             {
-                var rel = (a.attachedRigidbody?.velocity ?? Vector3.zero) - (b.attachedRigidbody?.velocity ?? Vector3.zero);
-                Send(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = rel });
-                Send(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = -rel });
+                Send(a, "OnCollisionEnter", new Collision { collider = b });
+                Send(b, "OnCollisionEnter", new Collision { collider = a });
             }
         }
 

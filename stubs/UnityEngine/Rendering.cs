@@ -11,14 +11,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000;
-        public bool orthographic;
-        public float depth;
         public float aspect => (float)Screen.width / Screen.height;
-
-        public static Camera main =>
-            Engine.SceneObjects().Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
-                .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
         float TanHalf => Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
 
@@ -31,7 +24,6 @@ namespace UnityEngine
 
         public Vector3 WorldToScreenPoint(Vector3 p) => ViewportToScreenPoint(WorldToViewportPoint(p));
         public Vector3 ViewportToScreenPoint(Vector3 v) => new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
 
         public Ray ScreenPointToRay(Vector3 s)
         {
@@ -40,7 +32,7 @@ namespace UnityEngine
         }
     }
 
-    public class AudioListener : Behaviour { public static float volume = 1; }
+    public class AudioListener : Behaviour { }
 
     public class GUIElement : Behaviour
     {
@@ -68,8 +60,6 @@ namespace UnityEngine
         public string text = "";
         public int fontSize;
         public Color color = Color.white;
-        public Material material = new Material();
-        public Font font;
     }
 
     public class TextMesh : Component
@@ -79,9 +69,6 @@ namespace UnityEngine
         public int fontSize;
     }
 
-    public class Font : Object { }
-    public class Mesh : Object { }
-    public class Shader : Object { }
 
     public class Texture : Object
     {
@@ -105,7 +92,6 @@ namespace UnityEngine
 
         /// <summary>Reads the frame, which the stand-in does not render: a blank frame.</summary>
         public void ReadPixels(Rect source, int destX, int destY, bool mipmaps = false) => Array.Clear(pixels, 0, pixels.Length);
-        public void Apply() { }
 
         /// <summary>A real PNG of the texture (8-bit RGB, no filter, zlib-deflated).</summary>
         public byte[] EncodeToPNG()
@@ -150,74 +136,52 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
         public readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
         public readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
         public Material() { }
-        public Material(Material source) { color = source.color; mainTexture = source.mainTexture; }
+        public Material(Material source) { color = source.color; }
         public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset;
-        public Vector2 GetTextureOffset(string property) => offsets.TryGetValue(property, out var v) ? v : Vector2.zero;
         public void SetVector(string property, Vector4 v) => vectors[property] = v;
-        public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial { get => material; set => material = value; }
-        public Material[] materials { get => new[] { material }; set => material = value[0]; }
         public string sortingLayerName = "Default";
         internal override void OnCopied() => material = new Material(material);
     }
 
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
-    public class LineRenderer : Renderer { }
-    public class TrailRenderer : Renderer { public float time; }
     public class ParticleRenderer : Renderer { }
 
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public bool loop = true;
-        public float startSpeed, startSize = 1, startLifetime = 1;
-        public bool enableEmission = true;
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
-    }
+    public class ParticleSystem : Component { }
 
     public class AudioClip : Object { public float length = 1; }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, playOnAwake = true, mute;
-        public float volume = 1, pitch = 1, minDistance = 1, maxDistance = 500, time;
+        public bool loop, playOnAwake = true;
+        public float volume = 1, pitch = 1, minDistance = 1, maxDistance = 500;
         public bool isPlaying { get; private set; }
         /// <summary>Clips started with PlayOneShot, newest last.</summary>
         public readonly List<AudioClip> oneShots = new List<AudioClip>();
-        public void Play() { isPlaying = true; time = 0; }
-        public void Play(ulong delay) => Play();
-        public void Stop() { isPlaying = false; time = 0; }
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
-        public void PlayOneShot(AudioClip clip, float volume) => oneShots.Add(clip);
         void Awake() { if (playOnAwake && clip != null) Play(); }
         internal override void OnCopied() { isPlaying = false; }
     }
 
     public enum AnimationBlendMode { Blend, Additive }
-    public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
-
     public class AnimationState
     {
         public string name;
-        public float time, speed = 1, weight, length = 1;
+        public float time, speed = 1;
         public bool enabled;
         public AnimationBlendMode blendMode;
-        public WrapMode wrapMode;
     }
 
     public class Animation : Behaviour
@@ -225,16 +189,9 @@ namespace UnityEngine
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public string playing;
         public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name };
-        public bool isPlaying => playing != null;
-        public bool Play() { playing = "default"; return true; }
         public bool Play(string name) { this[name].enabled = true; playing = name; return true; }
-        public void CrossFade(string name) => Play(name);
-        public void Stop() => playing = null;
-        public bool IsPlaying(string name) => playing == name;
         internal override void OnCopied() => states = new Dictionary<string, AnimationState>();
     }
-
-    public class Light : Behaviour { public float intensity = 1; public Color color = Color.white; }
 
     public class GUIStyle { public string name = ""; }
     public class GUISkin : Object
@@ -247,8 +204,6 @@ namespace UnityEngine
         /// <summary>What OnGUI drew this frame (the stand-in records draws and renders nothing).</summary>
         public static readonly List<string> draws = new List<string>();
         public static Matrix4x4 matrix = Matrix4x4.identity;
-        public static GUISkin skin = new GUISkin();
-        public static Color color = Color.white;
 
         public static void DrawTexture(Rect position, Texture image) =>
             draws.Add($"texture {image?.name} at {position}" + (matrix.angle != 0 ? $" rotated {matrix.angle:F0}" : ""));

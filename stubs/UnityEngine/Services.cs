@@ -8,10 +8,7 @@ namespace UnityEngine
     {
         public readonly string url;
         public WWW(string url) { this.url = url; }
-        public bool isDone => true;
         public string error => "no network: " + url + " was not contacted";
-        public string text => "";
-        public byte[] bytes => new byte[0];
     }
 }
 
@@ -58,8 +55,4 @@ namespace UnityEngine
     }
 
     public class ExecuteInEditMode : Attribute { }
-    public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
-    public class SerializeField : Attribute { }
-    public class HideInInspector : Attribute { }
 }
