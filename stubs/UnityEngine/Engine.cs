@@ -323,7 +323,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; internal set; }
 
         internal static void Advance()
@@ -331,10 +330,9 @@ namespace UnityEngine
             deltaTime = FrameStep * timeScale;
             time += deltaTime;
             timeSinceLevelLoad += deltaTime;
-            realtimeSinceStartup += FrameStep;
         }
 
-        internal static void Reset() { timeScale = 1; time = deltaTime = timeSinceLevelLoad = realtimeSinceStartup = 0; frameCount = 0; }
+        internal static void Reset() { timeScale = 1; time = deltaTime = timeSinceLevelLoad = 0; frameCount = 0; }
     }
 
     public static class Debug

@@ -89,8 +89,6 @@ namespace UnityEngine
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, Mathf.Cos(h));
         }
 
-        public static Quaternion AngleAxis(float degrees, Vector3 axis) => Axis(axis.normalized, degrees);
-
         public static Quaternion Euler(float ex, float ey, float ez) =>
             Axis(Vector3.up, ey) * Axis(Vector3.right, ex) * Axis(Vector3.forward, ez);
 
