@@ -98,11 +98,6 @@ namespace UnityEngine
             QuitRequested = true;
         }
 
-        public static void Pause(bool paused)
-        {
-            foreach (var m in Live()) Call(m, "OnApplicationPause", paused);
-        }
-
         // ---- callbacks ----
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
