@@ -85,11 +85,7 @@ public class WeaponTests
             Assert.False(GameObject.Find("rightLauncher").GetComponent<MeshRenderer>().enabled);
             Assert.NotNull(GameObject.Find("PlayerMissile(Clone)"));
         }
-        using (var first = new Play(0))
-        {
-            Store.PayNextPurchase();
-            first.Stats.PurchaseProduct("missile_2");
-        }
+        Missions.Bought("missile_2");
         using (var play = new Play(1, keepSaves: true))
         {
             play.Do("tap calibrateButton", "tap skip", "tap missileButton");
@@ -126,11 +122,7 @@ public class WeaponTests
     [Fact]
     public void OwnedNukePlaysTheCinematicAndEndsTheLevel()
     {
-        using (var first = new Play(0))
-        {
-            Store.PayNextPurchase();
-            first.Stats.PurchaseProduct("nuke");
-        }
+        Missions.Bought("nuke");
         using var play = new Play(1, keepSaves: true);
         play.Do("tap calibrateButton", "tap skip", "tap nukeButton");
         Assert.Equal(0, play.Stats.NumberOfNukesAvailable);

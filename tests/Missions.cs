@@ -10,6 +10,14 @@ public static class Missions
         return play;
     }
 
+    /// <summary>A saved game in which the store was paid for a product.</summary>
+    public static void Bought(string product)
+    {
+        using var play = new Play(0);
+        Store.PayNextPurchase();
+        play.Stats.PurchaseProduct(product);
+    }
+
     /// <summary>Flies the jet into the ground.</summary>
     public static void Crash(Play play)
     {
