@@ -8,7 +8,6 @@ public static partial class Scenes
 {
     class Level
     {
-        public int number;
         public Comunicator com;
         public Controls controls;
         public GameObject player;
@@ -20,7 +19,7 @@ public static partial class Scenes
 
     static void Enemies(int number, Comunicator com, Controls controls, GameObject player, Transform centerOfMap, HideEverything hide)
     {
-        var l = new Level { number = number, com = com, controls = controls, player = player, centerOfMap = centerOfMap };
+        var l = new Level { com = com, controls = controls, player = player, centerOfMap = centerOfMap };
         l.enemyMissile = EnemyMissile(number);
         l.turretBullet = TurretBullet();
         var farFollow = com.farCam.gameObject.AddComponent<CameraFollowScript>();

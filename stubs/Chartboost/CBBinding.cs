@@ -6,10 +6,9 @@ namespace Chartboost
 {
     public static class CBBinding
     {
-        public static bool Initialized { get; private set; }
-        public static void init(string appId, string appSignature) { Initialized = true; Console.WriteLine($"[ads] init {appId}"); }
+        public static void init(string appId, string appSignature) => Console.WriteLine($"[ads] init {appId}");
         public static void pause(bool paused) => Console.WriteLine($"[ads] pause {paused}");
-        public static void destroy() { Initialized = false; Console.WriteLine("[ads] destroy"); }
+        public static void destroy() => Console.WriteLine("[ads] destroy");
         public static void cacheInterstitial(string location) => Console.WriteLine($"[ads] cacheInterstitial {location}");
         public static void showInterstitial(string location) => Console.WriteLine($"[ads] showInterstitial {location}");
     }

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public static class Moga_Input
 {
-    public static bool Registered { get; private set; }
-    public static void RegisterMogaController() => Registered = true;
+    /// <summary>The pad's input already arrives through the engine's Input: nothing to register.</summary>
+    public static void RegisterMogaController() { }
 
     public static int touchCount => Input.touchCount;
     public static Touch GetTouch(int i) => Input.GetTouch(i);
