@@ -104,7 +104,8 @@ public static partial class Scenes
         var missile = Body("EnemyMissile", null, 0, 0, 0, 0.5f, "Enemy_Missile");
         var rb = missile.AddComponent<Rigidbody>(); rb.useGravity = false;
         var script = missile.AddComponent<EnemyMissileScript>();
-        Obj("backArrow", missile.transform, 0, 0, -1);
+        // The back arrow faces backward: a target that falls behind it is given up.
+        Obj("backArrow", missile.transform, 0, 0, -1).transform.localEulerAngles = new Vector3(0, 180, 0);
         Obj("locator", missile.transform);
         script.destroyAfterSeconds = 8; script.missileSpeed = 30; script.damping = 3;
         script.explosion = Explosion("EnemyMissileExplosion");
@@ -139,12 +140,14 @@ public static partial class Scenes
         return cylinder;
     }
 
+    // ChooseTarget reads a locked target's parent, so each enemy with an indicator sits under a holder.
     static void Indicator(Level l, string name, Transform target, bool primary = true)
     {
         var parent = primary ? l.com.enemyIndicatorsPrimary : l.com.enemyIndicatorsSecondary;
         var indicator = Gui(name + "Indicator", 0, 0, 0, 0, parent.transform).gameObject.AddComponent<IndicatorCrosshair>();
         indicator.target = target;
         indicator.clampToScreen = true;
+        indicator.isChoosenOne = true;
         indicator.distance = 400;
         Fill(indicator);
         l.indicators.Add(indicator.gameObject);
@@ -198,7 +201,7 @@ public static partial class Scenes
 
     static void Car(Level l, string name, float x, float z)
     {
-        var car = Body(name, null, x, 1, z, 4, "Tank");
+        var car = Body(name, Obj(name + "Holder").transform, x, 1, z, 4, "Tank");
         var rb = car.AddComponent<Rigidbody>(); rb.useGravity = false; rb.isKinematic = true;
         var s = car.AddComponent<EnemyCarScript>();
         s.target = Obj(name + "Destination", null, x, 1, z + 2000).transform;
@@ -210,7 +213,7 @@ public static partial class Scenes
 
     static GameObject Helicopter(Level l, string name, float x, float y, float z, bool primary)
     {
-        var heli = Body(name, null, x, y, z, 6, "helicopter");
+        var heli = Body(name, Obj(name + "Holder").transform, x, y, z, 6, "helicopter");
         var rb = heli.AddComponent<Rigidbody>(); rb.useGravity = false; rb.isKinematic = true;
         var s = heli.AddComponent<Helicopter>();
         s.isPrimary = primary;

@@ -148,6 +148,12 @@ public static partial class Scenes
             typeof(Controls).GetField(i == 0 ? "launcher" : "launcher_" + i).SetValue(c, Obj("gun_" + i, jet.transform, -1 + 0.5f * i, 0, 3));
         c.crosshairPosition = Obj("crosshairPosition", jet.transform, 0, 0, 60);
         c.stallTarget = Obj("stallTarget", null, 0, -10, 0).transform;
+        // The stall turns the nose toward the point under the jet, as slowly as the code's own reset sets.
+        var stall = jet.GetComponent<SmoothLookAt>();
+        stall.target = c.stallTarget; stall.damping = 0.1f;
+        // A jet not named in SetJetAttributes keeps these: missiles that turn and reach a lock-on's
+        // 400 units, guns that reach.
+        c.damp = 5; c.missileSpeed = 45; c.bulletSpeed = 100;
         c.centerOfMap = centerOfMap;
         c.afterBurner = new GameObject[2];
         for (int i = 0; i < 2; i++)
@@ -161,7 +167,8 @@ public static partial class Scenes
         missile.AddComponent<ParticleRenderer>();
         var ms = missile.AddComponent<MissileScript>();
         var mrb = missile.AddComponent<Rigidbody>(); mrb.useGravity = false;
-        Obj("backArrow", missile.transform, 0, 0, -1);
+        // The back arrow faces backward: a target that falls behind it is given up.
+        Obj("backArrow", missile.transform, 0, 0, -1).transform.localEulerAngles = new Vector3(0, 180, 0);
         Obj("locator", missile.transform);
         ms.destroyAfterSeconds = 8; ms.damping = 3; ms.explosionPitch = 1;
         ms.explosion = Explosion("MissileExplosion");
@@ -185,7 +192,7 @@ public static partial class Scenes
         c.joystickBackground = Gui("joystickBackground", 0.03f, 0.05f);
         c.fireButton = Gui("fireButton", 0.85f, 0.05f);
         c.missileButton = Gui("missileButton", 0.85f, 0.3f);
-        c.nukeButton = Gui("nukeButton", 0.72f, 0.05f);
+        c.nukeButton = Gui("nukeButton", 0.58f, 0.05f);
         c.healthBar = Gui("healthBar", 0.02f, 0.45f);
         c.healthBarBackground = Gui("healthBarBackground", 0.02f, 0.45f);
         c.stallMessage = Gui("stallMessage", 0.43f, 0.6f);

@@ -44,6 +44,8 @@ public class FlightTests
         play.Do("frames 2");
         Assert.True(play.Shows("stallMessage"));
         Assert.False(play.Stats.movePlane);
+        play.Do("wait 2");
+        Assert.InRange(Player.eulerAngles.x, 2, 90);
         Player.position = new Vector3(0, 150, 0);
         play.Do("frames 2");
         Assert.False(play.Shows("stallMessage"));
@@ -53,6 +55,18 @@ public class FlightTests
         play.Do("frames 2");
         Assert.True(play.Shows("outOfBoundsWarning"));
         Assert.True(Player.GetComponent<SmoothLookAt>().enabled);
+    }
+
+    [Fact]
+    public void ThrottleSliderOfTheJoystickSchemeSetsTheSpeedByTouch()
+    {
+        using var play = Missions.Flying(1);
+        play.Do("tap pauseButton", "tap joystickOn", "tap resumeButton");
+        var controls = Player.GetComponent<Controls>();
+        Assert.Equal(5, controls.speed);
+        play.Do("touch 985 211 Began", "touch 985 211 Ended", "wait 2");
+        Assert.InRange(controls.speed, 12, 40);
+        Assert.False(play.Shows("purchaseNukePopup"));
     }
 
     [Fact]
@@ -90,6 +104,28 @@ public class WeaponTests
         {
             play.Do("tap calibrateButton", "tap skip", "tap missileButton");
             Assert.Equal(4, play.Stats.NumberOfMissilesFired);
+        }
+    }
+
+    [Fact]
+    public void LockedOnMissilesHomeOnTheChosenEnemyAndGunsReachOne()
+    {
+        using (var play = Missions.Flying(11))
+        {
+            play.Do("wait 3");
+            var target = Player.GetComponent<Controls>().enemy_1;
+            Assert.NotNull(target);
+            Assert.Contains(Engine.Visible<GUITexture>(), g => g.texture != null && g.texture.name == "lockedOn");
+            play.Do("tap missileButton", "tap missileButton", "wait 8");
+            Assert.True(target == null);
+            Assert.Equal(1, play.Stats.numberOfJetsDestroyed);
+        }
+        using (var play = Missions.Flying(1))
+        {
+            var enemy = GameObject.Find("enemyJet_0Plane");
+            enemy.transform.position = Player.TransformPoint(new Vector3(0, 0, 60));
+            for (int i = 0; i < 8 && enemy; i++) play.Do("hold fireButton 30");
+            Assert.True(enemy == null);
         }
     }
 
@@ -207,6 +243,7 @@ public class EndOfMissionTests
     {
         using (var play = Missions.Flying(2))
         {
+            play.Do("wait 3"); // a car is locked on first
             Missions.Crash(play);
             Assert.Equal(4, play.Stats.gameState);
             Assert.Equal("Mission Failed \n Your Dead!!!", play.Find<GUIText>("levelCompleteText").text);

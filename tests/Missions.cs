@@ -28,14 +28,14 @@ public static class Missions
 
 public static class Combat
 {
-    /// <summary>Brings an enemy in front of the jet and fires missiles at it until it falls.</summary>
+    /// <summary>Brings an enemy point-blank in front of the jet and fires missiles at it until it falls.</summary>
     public static void ShootDown(Play play, string enemy)
     {
         var target = GameObject.Find(enemy).transform;
         var player = GameObject.FindGameObjectWithTag("PlayerPlane").transform;
         for (int shot = 0; shot < 4 && target; shot++)
         {
-            target.position = player.TransformPoint(new Vector3(0, -0.5f, 7));
+            target.position = player.TransformPoint(new Vector3(0, -0.5f, 4));
             play.Do("tap missileButton", "frames 5");
         }
     }

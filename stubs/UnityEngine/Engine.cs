@@ -72,13 +72,14 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour m) => !m.destroyed && m.enabled && m.owner.activeInHierarchy;
 
-        /// <summary>One frame: physics, Start, Update, coroutines, LateUpdate, OnGUI, destroys, level load.</summary>
+        /// <summary>One frame: Start, physics, Update, coroutines, LateUpdate, OnGUI, destroys, level load.</summary>
         public static void Frame()
         {
             Time.Advance();
+            StartNew(Live()); // Start comes before an object's first physics step
             Physics.Step();
             var live = Live();
-            foreach (var m in live) if (!m.started && Runs(m)) { m.started = true; Call(m, "Start"); }
+            StartNew(live);   // and objects made by contacts start before their first Update
             foreach (var m in live) if (m.started && Runs(m)) Call(m, "Update");
             StepCoroutines(false);
             foreach (var d in delayedDestroy.Where(d => Time.time >= d.at).ToList()) { delayedDestroy.Remove(d); pendingDestroy.Add(d.obj); }
@@ -90,6 +91,11 @@ namespace UnityEngine
             pendingDestroy.Clear();
             if (pendingLevel >= 0) LoadScene(pendingLevel);
             Time.frameCount++;
+        }
+
+        static void StartNew(IEnumerable<MonoBehaviour> live)
+        {
+            foreach (var m in live) if (!m.started && Runs(m)) { m.started = true; Call(m, "Start"); }
         }
 
         public static void Quit()

@@ -208,14 +208,17 @@ namespace UnityEngine
         public static void DrawTexture(Rect position, Texture image) =>
             draws.Add($"texture {image?.name} at {position}" + (matrix.angle != 0 ? $" rotated {matrix.angle:F0}" : ""));
 
+        /// <summary>A touch inside the rect (GUI rects count y from the top) sets the value from its height.</summary>
         public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue, GUIStyle slider, GUIStyle thumb)
         {
+            foreach (var touch in Input.Touches)
+            {
+                var p = new Vector2(touch.position.x, Screen.height - touch.position.y);
+                if (position.Contains(p)) value = Mathf.Lerp(topValue, bottomValue, (p.y - position.y) / position.height);
+            }
             draws.Add($"slider at {position} value {value:F1}");
             return value;
         }
-
-        public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) =>
-            VerticalSlider(position, value, topValue, bottomValue, null, null);
     }
 
     public static class GUIUtility
