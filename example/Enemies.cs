@@ -72,6 +72,8 @@ public static partial class Scenes
                 Turret(l, "turret_0", -40, 0, 300);
                 EnemyJet(l, "enemyJet_0", -100, 100, 400, true);
                 EnemyJet(l, "enemyJet_1", 100, 100, 400, true);
+                // The castle's attacker: a helicopter that fires its missiles at it from its station.
+                Helicopter(l, "helicopter_0", 0, 60, 450, true).GetComponent<Helicopter>().missileTarget = castle.transform;
                 break;
             case 6:
                 EnemyJet(l, "enemyJet_0", 0, 100, 400, true);
@@ -157,7 +159,6 @@ public static partial class Scenes
     {
         var holder = Obj(name);
         var jet = Body(name + "Plane", holder.transform, x, y, z, 4, "Enemy");
-        jet.transform.eulerAngles = new Vector3(0, 180, 0);
         var rb = jet.AddComponent<Rigidbody>(); rb.useGravity = false; rb.isKinematic = true;
         var s = jet.AddComponent<MovingEnemyScript_Test>();
         s.isPrimary = primary;
@@ -165,6 +166,7 @@ public static partial class Scenes
         s.launcher.gameObject.AddComponent<MeshRenderer>();
         for (int i = 0; i < 5; i++) typeof(MovingEnemyScript_Test).GetField("launcher_" + i).SetValue(s, Obj("gun_" + i, jet.transform, -1 + 0.5f * i, 0, 3).transform);
         s.backArrow = Obj("backArrow", jet.transform, 0, 0, -3).transform;
+        s.backArrow.localEulerAngles = new Vector3(0, 180, 0);
         s.locater = Obj("locater", jet.transform).transform;
         s.hpCylinder = HpCylinder(jet.transform);
         s.missile = l.enemyMissile;
@@ -176,6 +178,8 @@ public static partial class Scenes
         s.speedChangeDelay = 5; s.choiceDelay = 4;
         s.missileSpeed = 30; s.damp = 3; s.bulletSpeed = 60; s.bulletFireDelay = 0.5f;
         Fill(s);
+        // Turned toward the player once its launchers, guns and arrows are on, so they turn with it.
+        jet.transform.eulerAngles = new Vector3(0, 180, 0);
         Indicator(l, name, jet.transform, primary);
         l.hidden.Add(holder);
         return jet;
@@ -183,18 +187,20 @@ public static partial class Scenes
 
     static TurretTargetingScript Turret(Level l, string name, float x, float y, float z, Transform parent = null)
     {
-        var turret = Obj(name, parent, x, y, z);
+        // The pivot that aims sits at the barrels' height, 3 above the base, so shots go where it aims.
+        var turret = Obj(name, parent, x, y + 3, z);
         turret.tag = "Turret_Trigger";
         var zone = turret.AddComponent<BoxCollider>();
         zone.isTrigger = true; zone.size = Vector3.one * 300;
         var rb = turret.AddComponent<Rigidbody>(); rb.useGravity = false; rb.isKinematic = true;
-        var head = Body(name + "Head", turret.transform, 0, 2, 0, 3, "Turret");
+        var head = Body(name + "Head", turret.transform, 0, -1, 0, 3, "Turret");
         head.AddComponent<lookAtPlayer>();
         var s = turret.AddComponent<TurretTargetingScript>();
         s.activeDelayedFire = false;
+        s.speed = 60; // shots that cross the zone in their 3 s
         s.Projectile = l.turretBullet;
         for (int i = 0; i < 5; i++)
-            typeof(TurretTargetingScript).GetField(i == 0 ? "launcher" : "launcher_" + i).SetValue(s, Obj("barrel_" + i, turret.transform, -1 + 0.5f * i, 3, 2));
+            typeof(TurretTargetingScript).GetField(i == 0 ? "launcher" : "launcher_" + i).SetValue(s, Obj("barrel_" + i, turret.transform, -1 + 0.5f * i, 0, 2));
         l.hidden.Add(turret);
         return s;
     }
@@ -225,6 +231,7 @@ public static partial class Scenes
         s.rightLauncher = Obj("rightLauncher", heli.transform, 3, -1, 2);
         s.leftLauncher = Obj("leftLauncher", heli.transform, -3, -1, 2);
         s.Missile = l.enemyMissile;
+        s.missileSpeed = 30; s.missileDamping = 3;
         s.missileTarget = l.player.transform;
         s.hpCylinder = HpCylinder(heli.transform);
         s.deathParticle = DeathParticle(name + "Explosion");
@@ -250,11 +257,12 @@ public static partial class Scenes
         s.target = s.targets[0];
         var scud = Body("scudMissile", null, 0, 0, 0, 2, "ScudMissile");
         var srb = scud.AddComponent<Rigidbody>(); srb.useGravity = false;
-        scud.AddComponent<DAMOCLESMissileScript>();
+        var scudScript = scud.AddComponent<DAMOCLESMissileScript>();
+        scudScript.missileSpeed = 60; scudScript.destroyAfterSeconds = 30;
         s.scudMissile = Prefab(scud.transform);
         s.scudLaunchDelay = 20;
         s.scudMissileLauchers = Enumerable.Range(0, 6).Select(i => { var g = Obj("scudLauncher_" + i, ship.transform, -10 + 4 * i, 10, 0); g.AddComponent<MeshRenderer>(); return g.transform; }).ToArray();
-        s.scudTarget = Enumerable.Range(0, 6).Select(i => Obj("scudTarget_" + i, null, -300 + 120 * i, 0, 0).transform).ToArray();
+        s.scudTarget = Enumerable.Range(0, 6).Select(i => Obj("scudTarget_" + i, null, -300 + 120 * i, y - 40, 0).transform).ToArray(); // on the ground, 40 below the ship
         s.centerOfMap = l.centerOfMap;
         s.stallTarget = l.controls.stallTarget;
         l.hidden.Add(ship);
@@ -276,10 +284,14 @@ public static partial class Scenes
         s.target = s.targets[0];
         s.HealthMesh = Add<TextMesh>("hummerHealth", hummer.transform, 0, 3, 0);
         s.startDelay = 5;
-        s.enemySpeed = 4;
-        Turret(l, "turret_0", 20, 0, 400);
+        // Fast enough to pass the last waypoint before the clock runs out.
+        s.enemySpeed = 8;
+        // On level 7 the turrets aim at the Hummer, which the scene gives them.
+        Turret(l, "turret_0", 10, 0, 400).target = hummer.transform;
         var ambush = Zone(l, "ambushTrigger", 0, 1, 600, 10);
-        ambush.enemyToBeActive = Turret(l, "ambushTurret", -20, 0, 700).gameObject;
+        var ambushTurret = Turret(l, "ambushTurret", -10, 0, 700);
+        ambushTurret.target = hummer.transform;
+        ambush.enemyToBeActive = ambushTurret.gameObject;
         ambush.enemyToBeActive.SetActive(false);
         Fill(ambush);
     }

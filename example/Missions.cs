@@ -11,7 +11,7 @@ public static partial class Scenes
     // Primary and secondary target counts per level (0 challenge, 13 survival).
     static readonly Dictionary<int, (int primary, int secondary)> targets = new Dictionary<int, (int, int)>
     {
-        { 0, (30, 0) }, { 1, (2, 0) }, { 2, (2, 1) }, { 3, (1, 0) }, { 4, (1, 0) }, { 5, (2, 0) }, { 6, (1, 1) },
+        { 0, (30, 0) }, { 1, (2, 0) }, { 2, (2, 1) }, { 3, (1, 0) }, { 4, (1, 0) }, { 5, (3, 0) }, { 6, (1, 1) },
         { 7, (1, 0) }, { 8, (1, 0) }, { 9, (3, 0) }, { 10, (2, 0) }, { 13, (1000, 0) },
     };
 
@@ -213,7 +213,7 @@ public static partial class Scenes
     {
         var mark = Gui(name, 0, 0);
         var script = mark.gameObject.AddComponent<BulletMark>();
-        script.isMissile = missile; script.fadeTime = 2; script.decreaseConstant = 0.02f;
+        script.isMissile = missile; script.isRandomeSize = true; script.fadeTime = 2; script.decreaseConstant = 0.02f;
         return mark;
     }
 

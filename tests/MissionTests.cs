@@ -337,10 +337,16 @@ public class EnemyFireTests
     [Fact]
     public void TurretsFireInTheirZoneAndAnEnemyMissileHitCostsHealthAndShakes()
     {
+        using (var challenge = Missions.Flying(11))
+        {
+            challenge.Do("wait 25");
+            Assert.True(Player.GetComponent<Controls>().HP < 100);
+        }
         using var play = Missions.Flying(1);
-        Player.position = GameObject.Find("turret_0").transform.position + new Vector3(0, 60, -100);
-        play.Do("wait 1");
-        Assert.NotNull(GameObject.Find("TurretBullet(Clone)"));
+        Player.position = GameObject.Find("turret_0").transform.position + new Vector3(0, 0, -60);
+        play.Do("wait 3");
+        Assert.True(Player.GetComponent<Controls>().HP < 100);
+        Assert.True(play.Find<GUITexture>("bulletMark(Clone)").pixelInset.width > 0);
         var rig = GameObject.Find("closeCamRig").transform;
         var rest = rig.localPosition;
         var prefab = Player.GetComponent<Controls>();
@@ -360,18 +366,30 @@ public class EnemyFireTests
             var heli = GameObject.Find("commanche_0");
             Assert.NotNull(heli);
             Assert.True(Vector3.Distance(heli.transform.position, GameObject.Find("commanche_0Station").transform.position) < 140);
+            play.Do("wait 25");
+            Assert.True(Player.GetComponent<Controls>().HP < 100);
+        }
+        using (var play = Missions.Flying(5))
+        {
+            play.Do("wait 40");
+            Assert.True(GameObject.Find("castle").GetComponent<CastleScript>().HP < 100);
         }
         using (var play = Missions.Flying(3))
         {
             play.Do("wait 21");
             Assert.NotNull(GameObject.Find("scudMissile(Clone)"));
             Assert.Equal("NORMAL", play.Find<GUIText>("altitudeMessage").text);
+            play.Do("wait 20");
+            Assert.Equal("Mission Failed \n Scuds reached their Target", play.Stats.missionFailMessage);
         }
         using (var play = Missions.Flying(7))
         {
             var hummer = GameObject.Find("Hummer").transform;
             play.Do("wait 8");
             Assert.True(hummer.position.z > 55);
+            var turret = GameObject.Find("turret_0").transform;
+            var aim = turret.InverseTransformPoint(hummer.position);
+            Assert.True(aim.z > 0 && Mathf.Abs(aim.x) < 0.05f * aim.z);
         }
     }
 }
