@@ -121,7 +121,6 @@ public static partial class Scenes
             if (f.FieldType == typeof(GUITexture)) f.SetValue(ms, Gui(f.Name, 0, 0, 0, 0, mm.guiGameObject.transform));
         Fill(ms);
         mm.guiGameObject.SetActive(false);
-        ms.pointer.gameObject.SetActive(false);
 
         Hide(mm.instructionsScreen, mm.aboutUsScreen, mm.back, mm.addsWillBeRemovedMessage, mm.healthButton,
             mm.artilleryBackground, mm.artilleryPrices, mm.nukePurchaseButton, mm.missilePurchaseButton, mm.gunPurchaseButton,

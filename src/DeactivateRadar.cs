@@ -1,5 +1,5 @@
-global using Assets.ThunderRider.Scripts;
 using UnityEngine;
+using Assets.ThunderRider.Scripts;
 
 public class DeactivateRadar : MonoBehaviour 
 {

@@ -499,9 +499,9 @@ public class GameEndingManager : MonoBehaviour
 								   ( stats.Damage ) * 2 +
 								   points;
 		}
-		// A negative score is clamped to 0 and written at once, because the count-up only runs
-		// while the shown score is below the target.
-		if ( score < 0 ) 
+		// A negative score is clamped to 0, and a score of 0 is written at once, because the
+		// count-up only runs while the shown score is below the target.
+		if ( score <= 0 ) 
 		{
 			score = 0;
 			totalScore.text		= ( score )+"";

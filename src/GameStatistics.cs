@@ -1,5 +1,6 @@
 using System.Reflection;
 using UnityEngine;
+using Assets.ThunderRider.Scripts;
 
 /// <summary>
 /// The game's shared state. One instance serves every script whatever the caller's name; it is

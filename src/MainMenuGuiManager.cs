@@ -1821,6 +1821,8 @@ public class MainMenuGuiManager : MonoBehaviour
         }
         else if (menuState != 5)
         {
+            facebook.gameObject.SetActive(true);
+            likeUs.gameObject.SetActive(true);
             mainMenuBackground.enabled = true;
             aboutUsButton.enabled = true;
             hangarButton.enabled = true;

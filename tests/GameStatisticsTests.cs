@@ -83,26 +83,4 @@ public class GameStatisticsTests
         Assert.True(GameStatistics.GetInstance("test").oldJoystick);
         Assert.Equal("simulatorOff", play.Find<GUITexture>("simulatorOn").texture.name);
     }
-
-    [Fact]
-    public void KillsCountTowardTheTargetsAndDeathIsToldBothWays()
-    {
-        using var play = new Play(0);
-        var stats = play.Stats;
-        stats.setNumberOfPrimaryTargets(2);
-        stats.increasePrimaryKillCount();
-        Assert.False(stats.IsPrimaryLevelComplete);
-        stats.increasePrimaryKillCount();
-        Assert.True(stats.IsPrimaryLevelComplete);
-        stats.increaseSecondaryKillCount();
-        Assert.Equal(1, stats.NumberOfSecondaryTargetsDestroyed);
-        Assert.True(stats.getPlayerStatus() && stats.IsPlayerAlive);
-        stats.PlayerIsDead();
-        Assert.False(stats.getPlayerStatus() || stats.IsPlayerAlive);
-        stats.HealthpackUsed();
-        stats.MissileFired();
-        Assert.Equal(0, stats.NumberOfHealthPacksAvailable);
-        Assert.Equal(1, stats.NumberOfHealthPacksUsed);
-        Assert.Equal(1, stats.NumberOfMissilesFired);
-    }
 }

@@ -75,7 +75,7 @@ public class MainMenuTests
             Assert.False(play.Shows("newGameButton"));
             play.Do("tap back");
             Assert.False(play.Shows(screen));
-            Assert.True(play.Shows("newGameButton"));
+            Assert.True(play.Shows("newGameButton") && play.Shows("facebook") && play.Shows("likeUs"));
         }
         Assert.Contains("[analytics] MainMenu Instructions Screen", play.Trace);
         Assert.Contains("[analytics] MainMenu AboutUs Screen", play.Trace);
@@ -89,6 +89,7 @@ public class MainMenuTests
             play.Do("tap settingsButton", "tap joystickOn", "tap firstPersonOn", "tap soundFxOn", "tap musicOn", "tap graphicsHigh");
             var menu = play.Find<MainMenuGuiManager>("MainMenu");
             Assert.Equal(0, menu.musicFileSource.volume);
+            Assert.True(play.Shows("pointer"));
             play.Do("tap back");
             Assert.False(play.Shows("joystickOn"));
         }

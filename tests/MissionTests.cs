@@ -4,8 +4,6 @@ using Xunit;
 
 public class MissionTests
 {
-    static Transform Player => GameObject.FindGameObjectWithTag("PlayerPlane").transform;
-
     [Fact]
     public void LevelStartsOnCalibrationThenIntroAndSkipHandsOverTheJet()
     {
@@ -297,6 +295,8 @@ public class HudTests
             Assert.True(play.Stats.launchScud);
             Assert.Equal(4, play.Stats.gameState);
             Assert.Equal("Mission Failed : Time's Up", play.Find<GUIText>("levelCompleteText").text);
+            play.Do("wait 1");
+            Assert.Equal("0", play.Find<GUIText>("totalScore").text);
         }
         using (var play = new Play(1))
         {
@@ -305,6 +305,8 @@ public class HudTests
             Assert.True(GameObject.Find("scudSmoke") != null);
             Assert.True(play.Find<Camera>("endingCamScudLaunch").enabled);
             Assert.False(play.Stats.showControls);
+            play.Do("wait 170");
+            Assert.Equal("Mission Failed : Time's Up", play.Find<GUIText>("levelCompleteText").text);
         }
     }
 
@@ -345,14 +347,15 @@ public class EnemyFireTests
         using var play = Missions.Flying(1);
         Player.position = GameObject.Find("turret_0").transform.position + new Vector3(0, 0, -60);
         play.Do("wait 3");
-        Assert.True(Player.GetComponent<Controls>().HP < 100);
+        var controls = Player.GetComponent<Controls>();
+        Assert.True(controls.HP < 100);
         Assert.True(play.Find<GUITexture>("bulletMark(Clone)").pixelInset.width > 0);
         var rig = GameObject.Find("closeCamRig").transform;
         var rest = rig.localPosition;
-        var prefab = Player.GetComponent<Controls>();
-        var missile = (Rigidbody)Object.Instantiate(GameObject.Find("enemyJet_0Plane").GetComponent<MovingEnemyScript_Test>().missile, Player.position, Quaternion.identity);
+        int hp = controls.HP;
+        Object.Instantiate(GameObject.Find("enemyJet_0Plane").GetComponent<MovingEnemyScript_Test>().missile, Player.position, Quaternion.identity);
         play.Do("frames 2");
-        Assert.True(prefab.HP <= 75);
+        Assert.True(controls.HP <= hp - 25);
         Assert.NotEqual(rest, rig.localPosition);
     }
 

@@ -14,7 +14,6 @@ namespace GooglePlayGames.BasicApi
     {
         void OnStateSaved(bool success, int slot);
         void OnStateLoaded(bool success, int slot, byte[] data);
-        byte[] OnStateConflict(int slot, byte[] localData, byte[] serverData);
     }
 
     public interface IPlayGamesClient
@@ -83,7 +82,7 @@ namespace GooglePlayGames.Android
             callback?.Invoke(signedIn);
         }
 
-        public IAchievement[] GetAchievements() => Unlocked.Select(id => (IAchievement)new Achievement(id)).ToArray();
+        public IAchievement[] GetAchievements() => new IAchievement[Unlocked.Count];
         public void ShowAchievementsUI() => Console.WriteLine($"[games] achievements list: {Unlocked.Count} unlocked");
         public void ShowLeaderboardUI(string leaderboardId) =>
             Console.WriteLine("[games] leaderboards: " + (leaderboardId ?? string.Join(", ", Scores.Select(s => s.Key + " " + s.Value))));
@@ -101,14 +100,6 @@ namespace GooglePlayGames.Android
             Console.WriteLine($"[games] cloud slot {slot}: " + (found ? "loaded" : "nothing to load"));
             listener?.OnStateLoaded(found, slot, found ? slots[slot] : null);
         }
-
-        class Achievement : IAchievement
-        {
-            public Achievement(string id) { this.id = id; }
-            public string id { get; }
-            public double percentCompleted => 100;
-            public bool completed => true;
-        }
     }
 }
 
@@ -124,7 +115,6 @@ namespace GooglePlayGames
         PlayGamesPlatform() { user = new LocalUser(client); }
 
         public static PlayGamesPlatform Instance => instance ??= new PlayGamesPlatform();
-        internal IPlayGamesClient Client => client;
 
         public static PlayGamesPlatform Activate()
         {
@@ -155,7 +145,6 @@ namespace GooglePlayGames
             public void Authenticate(Action<bool> callback) => client.Authenticate(callback);
             public bool authenticated => client.IsAuthenticated();
             public string userName => client.GetUserDisplayName();
-            public string id => authenticated ? "local" : "";
         }
     }
 }

@@ -5,12 +5,11 @@ public class SmoothLookAt : MonoBehaviour
 {
     public Transform target;
     public float damping = 6.0f;
-    public bool smooth = true;
 
     void LateUpdate()
     {
         if (!target) return;
         var look = Quaternion.LookRotation(target.position - transform.position);
-        transform.rotation = smooth ? Quaternion.Slerp(transform.rotation, look, Time.deltaTime * damping) : look;
+        transform.rotation = Quaternion.Slerp(transform.rotation, look, Time.deltaTime * damping);
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
@@ -84,7 +83,7 @@ namespace UnityEngine
 
     public static class SleepTimeout { public const int NeverSleep = -1; }
 
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer, LinuxPlayer }
+    public enum RuntimePlatform { Android }
 
     public enum SystemLanguage
     {

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
-        internal static readonly List<(Object obj, float at)> delayedDestroy = new List<(Object, float)>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static bool building;
@@ -27,11 +26,11 @@ namespace UnityEngine
         public static int SceneCount => scenes.Count;
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.name == name);
 
-        /// <summary>Drops every object, then builds scene <paramref name="index"/> at once.</summary>
+        /// <summary>Drops every object and clears the engine's state: time, input, draws, contacts.</summary>
         public static void Reset()
         {
             foreach (var go in objects.ToList()) Kill(go);
-            objects.Clear(); coroutines.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
+            objects.Clear(); coroutines.Clear(); pendingDestroy.Clear();
             Errors.Clear(); pendingLevel = -1; QuitRequested = false;
             Time.Reset(); Input.Clear(); GUI.draws.Clear(); Physics.Reset();
         }
@@ -82,7 +81,6 @@ namespace UnityEngine
             StartNew(live);   // and objects made by contacts start before their first Update
             foreach (var m in live) if (m.started && Runs(m)) Call(m, "Update");
             StepCoroutines(false);
-            foreach (var d in delayedDestroy.Where(d => Time.time >= d.at).ToList()) { delayedDestroy.Remove(d); pendingDestroy.Add(d.obj); }
             foreach (var m in live) if (m.started && Runs(m)) Call(m, "LateUpdate");
             GUI.draws.Clear();
             foreach (var m in Live()) if (m.started && Runs(m)) Call(m, "OnGUI");
@@ -192,7 +190,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name) { tag = src.tag, layer = src.layer, active = src.active };
+            var go = new GameObject(src.name) { tag = src.tag, active = src.active };
             map[src] = go;
             map[src.transform] = go.transform;
             var t = go.transform;

@@ -32,7 +32,6 @@ namespace UnityEngine
             Engine.Clone(original, position, rotation);
 
         public static void Destroy(Object obj) { if (Alive(obj)) Engine.pendingDestroy.Add(obj); }
-        public static void Destroy(Object obj, float t) { if (Alive(obj)) Engine.delayedDestroy.Add((obj, Time.time + t)); }
         public static void DontDestroyOnLoad(Object obj)
         {
             var go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -47,9 +46,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, isPrefab, keepOnLoad;
         public string tag = "Untagged";
-        public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -112,10 +109,7 @@ namespace UnityEngine
         public Collider collider => GetComponent<Collider>();
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public Animation animation => GetComponent<Animation>();
-        public AudioSource audio => GetComponent<AudioSource>();
-        public Camera camera => GetComponent<Camera>();
         public GUITexture guiTexture => GetComponent<GUITexture>();
-        public GUIText guiText => GetComponent<GUIText>();
         public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
     }
 
@@ -129,16 +123,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
 
         public Renderer renderer => owner.renderer;
         public Collider collider => owner.collider;
         public Rigidbody rigidbody => owner.rigidbody;
         public Animation animation => owner.animation;
-        public AudioSource audio => owner.audio;
-        public Camera camera => owner.camera;
         public GUITexture guiTexture => owner.guiTexture;
-        public GUIText guiText => owner.guiText;
         public ParticleSystem particleSystem => owner.particleSystem;
 
         // Called on a copy made by Instantiate, to give it state of its own.
@@ -217,12 +207,9 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
-        public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -232,10 +219,7 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
 
-        public void Translate(Vector3 v) => Translate(v, Space.Self);
-        public void Translate(Vector3 v, Space space) => position += space == Space.Self ? rotation * v : v;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-        public void Translate(float x, float y, float z, Space space) => Translate(new Vector3(x, y, z), space);
+        public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
 
         public void Rotate(Vector3 e) => Rotate(e, Space.Self);
         public void Rotate(Vector3 e, Space space)
@@ -248,7 +232,6 @@ namespace UnityEngine
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
         public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
-        public void LookAt(Vector3 point) => LookAt(point, Vector3.up);
         public void LookAt(Vector3 point, Vector3 worldUp)
         {
             var d = point - position;

@@ -50,8 +50,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
         public Transform transform => collider.transform;
     }
 
@@ -63,12 +61,10 @@ namespace UnityEngine
 
         internal static void Reset() { ignored.Clear(); touching.Clear(); }
 
-        public static void IgnoreCollision(Collider a, Collider b) => IgnoreCollision(a, b, true);
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore)
+        public static void IgnoreCollision(Collider a, Collider b)
         {
             if (a == null || b == null) return;
-            if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
-            else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
+            ignored.Add((a, b)); ignored.Add((b, a));
         }
 
         static IEnumerable<Collider> Live() =>
@@ -144,7 +140,7 @@ namespace UnityEngine
                     tmin = Mathf.Max(tmin, t1); tmax = Mathf.Min(tmax, t2);
                     miss = tmin > tmax;
                 }
-                if (!miss && tmin <= best) { best = tmin; hit = new RaycastHit { collider = c, distance = tmin, point = ray.GetPoint(tmin) }; }
+                if (!miss && tmin <= best) { best = tmin; hit = new RaycastHit { collider = c }; }
             }
             return hit.collider != null;
         }

@@ -66,7 +66,6 @@ namespace UnityEngine
     {
         public string text = "";
         public Color color = Color.white;
-        public int fontSize;
     }
 
 
@@ -78,7 +77,7 @@ namespace UnityEngine
 
     public class Cubemap : Texture { }
 
-    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+    public enum TextureFormat { RGB24, RGBA32 }
 
     public class Texture2D : Texture
     {
@@ -136,12 +135,10 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        public readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
         public Material() { }
         public Material(Material source) { color = source.color; }
-        public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset;
-        public void SetVector(string property, Vector4 v) => vectors[property] = v;
+        public void SetTextureOffset(string property, Vector2 offset) { }
+        public void SetVector(string property, Vector4 v) { }
     }
 
     public class Renderer : Component
@@ -157,7 +154,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component { }
 
-    public class AudioClip : Object { public float length = 1; }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
@@ -165,12 +162,10 @@ namespace UnityEngine
         public bool loop, playOnAwake = true;
         public float volume = 1, pitch = 1, minDistance = 1, maxDistance = 500;
         public bool isPlaying { get; private set; }
-        /// <summary>Clips started with PlayOneShot, newest last.</summary>
-        public readonly List<AudioClip> oneShots = new List<AudioClip>();
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
+        public void PlayOneShot(AudioClip clip) { }
         void Awake() { if (playOnAwake && clip != null) Play(); }
         internal override void OnCopied() { isPlaying = false; }
     }
@@ -187,9 +182,8 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public string playing;
         public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name };
-        public bool Play(string name) { this[name].enabled = true; playing = name; return true; }
+        public bool Play(string name) { this[name].enabled = true; return true; }
         internal override void OnCopied() => states = new Dictionary<string, AnimationState>();
     }
 

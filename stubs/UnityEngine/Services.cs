@@ -14,7 +14,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IUserProfile { string userName { get; } string id { get; } }
+    public interface IUserProfile { string userName { get; } }
 
     public interface ILocalUser : IUserProfile
     {
@@ -22,8 +22,8 @@ namespace UnityEngine.SocialPlatforms
         bool authenticated { get; }
     }
 
-    public interface IAchievement { string id { get; } double percentCompleted { get; } bool completed { get; } }
-    public interface IAchievementDescription { string id { get; } string title { get; } }
+    public interface IAchievement { }
+    public interface IAchievementDescription { }
 
     public interface ISocialPlatform
     {
