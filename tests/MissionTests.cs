@@ -337,7 +337,7 @@ public class EnemyFireTests
     static Transform Player => GameObject.FindGameObjectWithTag("PlayerPlane").transform;
 
     [Fact]
-    public void TurretsFireInTheirZoneAndAnEnemyMissileHitCostsHealthAndShakes()
+    public void EnemyJetsAndTurretsHitTheJetAndAnEnemyMissileHitShakesIt()
     {
         using (var challenge = Missions.Flying(11))
         {
