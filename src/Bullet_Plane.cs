@@ -57,7 +57,7 @@ public class Bullet_Plane : MonoBehaviour
             // The splash is placed at the water's height, directly in line with the bullet's hit
             // point.
             position.y = other.transform.position.y;
-               GameObject clone = (GameObject)Instantiate(waterSplash, position, new Quaternion(0, 0, 0, 0));
+               GameObject clone = (GameObject)Instantiate(waterSplash, position, Quaternion.identity);
                Destroy(gameObject);
         }
         else

@@ -59,9 +59,12 @@ public class ChooseTarget : MonoBehaviour {
 					isEnemyActive = true;
 					break;
 				}
+				// The enemy already held as enemy_1 ends the search, so entries after it keep it.
+				if(gameObject.GetComponent<Controls>().enemy_1 == enemyList[i].GetComponent<IndicatorCrosshair>().target.gameObject)
+					break;
 			}
 			else{
-				// Any listed entry that fails the check clears the current selection.
+				// A listed entry before the selected one that fails the check clears the selection.
 				isEnemyActive = false;
 				gameObject.GetComponent<Controls>().enemy_1 = null;
 				currentId = -1;

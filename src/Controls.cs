@@ -351,10 +351,8 @@ public class Controls : MonoBehaviour {
 		if (reLocateJet) {
 			if (jetShellOuter.transform.localPosition.x != 0) {
 				jetShellOuter.transform.localPosition = new Vector3(Mathf.Lerp(jetShellOuter.transform.localPosition.x, 0.0f, 0.05f), 0, Mathf.Lerp(jetShellOuter.transform.localPosition.z, 0.0f, 0.05f));
-				// Lerping by 5% per frame almost never lands exactly on 0.001. The branch that
-				// clears the roll flags and snaps the shell to zero may not run, and the shell
-				// just tends toward zero.
-				if (jetShellOuter.transform.localPosition.x == 0.001f) {
+				// Once within 0.001 of the centre, the shell snaps to zero and the roll flags clear.
+				if (Mathf.Abs(jetShellOuter.transform.localPosition.x) <= 0.001f) {
 					jetShellOuter.transform.localPosition = new Vector3(0, 0, 0);
 					reLocateJet = false;
 					rotateJetLeft = false;
@@ -804,9 +802,8 @@ public class Controls : MonoBehaviour {
 			}
 		}
 		
-		// Runs on every collision while HP is at or below 0, not just the first. Later hits repeat
-		// the save, analytics event and explosion.
-		if (HP <= 0) {
+		// Runs on the collision that takes HP to 0: stats.hp still holds the HP before it.
+		if (HP <= 0 && stats.hp > 0) {
 			
 			stats.SaveDataToFile();
 			hideGUI();

@@ -62,8 +62,9 @@ public class EnemyMissileScript : MonoBehaviour
 		
 		if(stats.level == 0 &&  CalculateDistance() < 70f && !isPlayed && !stats.isBeeping)
 		{
-			Instantiate(incomingMessage);
-			beepSource.PlayOneShot(beep);
+			incomingMessage = Instantiate(incomingMessage) as GameObject;
+			if(beepSource != null)
+				beepSource.PlayOneShot(beep);
 
 			isPlayed = true;
 			stats.isBeeping = true;
@@ -98,9 +99,9 @@ public class EnemyMissileScript : MonoBehaviour
 		if(target != null && locator != null && locator != null)
 		{
 			locator.LookAt(target);
-			if(locator.eulerAngles.y > backArrow.eulerAngles.y - 90f)
+			if(Mathf.DeltaAngle(backArrow.eulerAngles.y, locator.eulerAngles.y) > -90f)
 			{
-				if(locator.eulerAngles.y < backArrow.eulerAngles.y + 90f)
+				if(Mathf.DeltaAngle(backArrow.eulerAngles.y, locator.eulerAngles.y) < 90f)
 				{
 					target = null;
 				}
@@ -116,7 +117,8 @@ public class EnemyMissileScript : MonoBehaviour
 		{
 			if(beepSource != null)
 				beepSource.volume = 0;
-			incomingMessage.gameObject.SetActive(false);
+			if(incomingMessage != null)
+				incomingMessage.gameObject.SetActive(false);
 		}
 
 		if(!stats.IsPlayerAlive)

@@ -98,13 +98,13 @@ public class GUIManager : MonoBehaviour
         resumeButton.pixelInset = new Rect(0, 0, Screen.width / 4.403669f, Screen.height / 2.74678f);
         resumeButton.transform.position = new Vector3(0.59f, 0.55f, 0.01f);
 
-        // The three camera buttons share one square size, a width of 1280 / 3.75 or about 341 px
-        // on a 1280 px screen.
-        birdsEyeOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.width / 3.75f));
+        // The three camera buttons share one size: about 341 px wide on a 1280 px screen, and as
+        // tall as the step between them, so a touch lands on one button only.
+        birdsEyeOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.height / 3.937f));
         birdsEyeOn.transform.position = new Vector3(0.35f, -0.04f, 0.01f);
-        orthogonalOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.width / 3.75f));
+        orthogonalOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.height / 3.937f));
         orthogonalOn.transform.position = new Vector3(0.35f, 0.48f, 0.01f);
-        firstPersonOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.width / 3.75f));
+        firstPersonOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.height / 3.937f));
         firstPersonOn.transform.position = new Vector3(0.35f, 0.22f, 0.01f);
 
         joystickOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 6.0759f), (int)(Screen.height / 3.92638f));
@@ -423,7 +423,7 @@ public class GUIManager : MonoBehaviour
         // the calibration screen.
         if (Moga_Input.GetKeyUp("0") || Moga_Input.GetKeyUp(KeyCode.Joystick1Button0))
         {
-            if (!stats.paused && stats.isCalibrated)
+            if (!stats.paused && stats.isCalibrated && stats.gameState == 1)
             {
                 PauseButtonPressed();
             }

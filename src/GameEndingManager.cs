@@ -584,9 +584,9 @@ public class GameEndingManager : MonoBehaviour
 			
 			// Touch and gamepad must wait one second between page turns so that a single tap can't
 			// skip pages.
-			if ( Moga_Input.touchCount > 0 && lastNextTime + 1.0f < Time.time  ) 
+			if ( ( Moga_Input.touchCount > 0 || Moga_Input.GetKeyUp( KeyCode.Joystick1Button14 ) ) && lastNextTime + 1.0f < Time.time  ) 
 			{
-				if ( ( next.HitTest( Moga_Input.GetTouch(0).position ) && Moga_Input.GetTouch(0).phase == TouchPhase.Ended ) ||
+				if ( ( Moga_Input.touchCount > 0 && next.HitTest( Moga_Input.GetTouch(0).position ) && Moga_Input.GetTouch(0).phase == TouchPhase.Ended ) ||
 					   Moga_Input.GetKeyUp( KeyCode.Joystick1Button14 ) 
 					 ) 
 				{
@@ -607,7 +607,7 @@ public class GameEndingManager : MonoBehaviour
 					}
 				}							
 			}
-			if( Moga_Input.GetKeyUp( "z" ) && lastNextTime + 0.5f < Time.time ) 
+			if( Moga_Input.GetKeyUp( "z" ) && lastNextTime + 0.5f < Time.time && stats.level == 4 ) 
 			{
 				nextId++; // ID for current comic page
 				lastNextTime = Time.time;
@@ -656,8 +656,9 @@ public class GameEndingManager : MonoBehaviour
 	private void PlayAgainButtonPressed()
 	{
 		// For levels 4 and 10 the reload happens only from the pause menu, before the mission is
-		// confirmed, or after the comic is done. A press while pages are shown does nothing.
-		if ( stats.level != 4 && stats.level != 10)
+		// confirmed, after a failed mission, or after the comic is done. A press while pages are
+		// shown does nothing.
+		if ( ( stats.level != 4 && stats.level != 10) || stats.gameState == StatCheckEnum.MissionFailedState )
 		{
 						GameStatistics.DestroyInstance();
 			//			Log the screen view in Google Analytics.

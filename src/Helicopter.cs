@@ -72,6 +72,9 @@ public class Helicopter : MonoBehaviour {
 
 	void OnCollisionEnter(Collision other){
 
+		// A contact after the HP is gone (the same step as the killing one) changes nothing.
+		if(HP <= 0)
+			return;
 
 		//decrease HP by various amounts
 		string colliderTag = other.collider.tag;

@@ -203,8 +203,10 @@ public class IndicatorCrosshair : MonoBehaviour
 			Destroy(gameObject);
 		}
 		
-		// The camera is fetched again each frame so later projections follow a camera switch.
+		// The camera and its transform are fetched again each frame so later projections follow a
+		// camera switch.
 		cam = stats.currentCamera;
+		camTransform = cam.transform;
 	}
 	
 	public int GetDistance()

@@ -19,7 +19,7 @@ public class Level10DamageActivator : MonoBehaviour {
 	void LateUpdate () {
 		// Visible and colliding only between the delay and one second after start; a delay of one
 		// second or more leaves it on permanently.
-		if (startTime + delayBeforeActivation < Time.time)
+		if (startTime + delayBeforeActivation < Time.time && (deActivateColliders || delayBeforeActivation >= 1f))
 		{
 			this.transform.GetComponent<BoxCollider>().enabled = true;
 			this.transform.GetComponent<MeshRenderer>().enabled = true;

@@ -23,8 +23,6 @@ public class Level3HeightScript : MonoBehaviour {
 	
 	}
 	void LateUpdate () {
-		// democlesPosition is never assigned here, so it stays at the origin and this measures
-		// distance from the origin.
 		distanceIndicator.text = "Distance : " + Mathf.Round(CalculateDistance());
 		if (!stats.IsPlayerAlive)
 		{
@@ -58,6 +56,7 @@ public class Level3HeightScript : MonoBehaviour {
 	}
 	public float CalculateDistance ()
 	{
+		democlesPosition = DAMOCLES.position;
 		return (democlesPosition - position).magnitude;
 	}
 }

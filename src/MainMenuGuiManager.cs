@@ -540,6 +540,7 @@ public class MainMenuGuiManager : MonoBehaviour
         // item 5, a back press inside a submenu steps back first.
         if (Moga_Input.GetKeyUp(KeyCode.Escape))
         {
+            bool rootShown = newGameButton.enabled;
             if ((mogaMenuState == -1 && mogaMenuItemId == 4) || (mogaMenuItemId == 5))
             {
 
@@ -549,9 +550,9 @@ public class MainMenuGuiManager : MonoBehaviour
                 BackButtonPressedMainUI();
             }
 
-            // The exit dialog only opens when the main menu buttons are showing, that is, on the
-            // root screen.
-            if (newGameButton.enabled)
+            // The exit dialog only opens when the main menu buttons were showing before this press,
+            // that is, on the root screen.
+            if (rootShown)
             {
                 closeGameMenu.gameObject.SetActive(true);
                 isExitMenuActive = true;

@@ -40,13 +40,15 @@ public class MainMenuSettingsScript : MonoBehaviour {
         // Stretches the background over the whole screen in pixels.
         pauseBackground.pixelInset = new Rect(0, 0, (int)(Screen.width/1.0f), (int)(Screen.height / 1.0f));
         //left background
-        birdsEyeOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.width / 3.75f));
+        // Each camera button is as tall as the step between them, .254 of the height, so a touch
+        // lands on one button only.
+        birdsEyeOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.height / 3.937f));
         // Positions are viewport fractions. The pixel inset starts at (0, 0), so the button grows
         // up and to the right from this point.
         birdsEyeOn.transform.position = new Vector3(.35f, .48f, .01f);
-        orthogonalOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.width / 3.75f));
+        orthogonalOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.height / 3.937f));
         orthogonalOn.transform.position = new Vector3(.35f, .226f, .01f);
-        firstPersonOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.width / 3.75f));
+        firstPersonOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 3.75f), (int)(Screen.height / 3.937f));
         firstPersonOn.transform.position = new Vector3(.35f, -.04f, .01f);
         //right backtround
         joystickOn.pixelInset = new Rect(0, 0, (int)(Screen.width / 6.0759f), (int)(Screen.height / 3.92638f));

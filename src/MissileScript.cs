@@ -77,8 +77,9 @@ public class MissileScript : MonoBehaviour {
 
     void Update()
     {
-        // Lifetime cap. This applies even if the missile never hits anything.
-        if (Time.time > startTime + destroyAfterSeconds)
+        // Lifetime cap. This applies even if the missile never hits anything; after a hit,
+        // LateUpdate removes it once the explosion sound has had its time.
+        if (Time.time > startTime + destroyAfterSeconds && !missileHit)
         {
             Destroy(gameObject);
         }//end if (time > start + destroyAfterSeconds)
@@ -124,8 +125,8 @@ public class MissileScript : MonoBehaviour {
             locator.LookAt(target);
 
             // Drops the target when the locator's yaw is within 90 degrees of the back arrow's
-            // yaw. After that the missile flies straight.
-            if (locator.eulerAngles.y > backArrow.eulerAngles.y - 90 && locator.eulerAngles.y < backArrow.eulerAngles.y + 90)//immelmann remove
+            // yaw, across the 0/360 seam too. After that the missile flies straight.
+            if (Mathf.Abs(Mathf.DeltaAngle(backArrow.eulerAngles.y, locator.eulerAngles.y)) < 90)//immelmann remove
             {
                 target = null;
             }
@@ -158,6 +159,12 @@ public class MissileScript : MonoBehaviour {
         }
 
         if (other.collider.tag == "Plane_Missile")
+        {
+            return;
+        }
+
+        // A second contact during the explosion delay spawns nothing more.
+        if (missileHit)
         {
             return;
         }

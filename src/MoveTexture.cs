@@ -69,7 +69,7 @@ public class MoveTexture : MonoBehaviour {
             bumpOffsetY += moveBumpConstant;
         }
 
-        // Writes each enabled axis as its own offset, with the other component set to 0.
+        // Writes each enabled axis; the other axis keeps its own offset, 0 while its flag is off.
         if (mainTexture && main_xAxis)
         {
             // Animate the main texture horizontal position
@@ -79,7 +79,7 @@ public class MoveTexture : MonoBehaviour {
         if (mainTexture && main_yAxis)
         {
             // Animate the main texture vertical position
-            renderer.material.SetTextureOffset("_MainTex", new Vector2(0, offsetY));
+            renderer.material.SetTextureOffset("_MainTex", new Vector2(offsetX, offsetY));
         }
 
         if (bumpTexture && bump_xAxis)
@@ -91,7 +91,7 @@ public class MoveTexture : MonoBehaviour {
         if (bumpTexture && bump_yAxis)
         {
             // Animate the bump map vertical position
-            renderer.material.SetTextureOffset("_BumpMap", new Vector2(0, bumpOffsetY));
+            renderer.material.SetTextureOffset("_BumpMap", new Vector2(bumpOffsetX, bumpOffsetY));
         }
         
 

@@ -43,14 +43,13 @@ public class Movement : MonoBehaviour
 			transform.Rotate (Moga_Input.GetAxis ("Vertical") * Time.deltaTime * 100, 0, 0);
 		
 				
-			// Pressing A is read from JoystickButton14 and Joystick1Button14, while its release is
-			// read from aButtonKeyCode.
+			// Pressing A is read from JoystickButton14 and from aButtonKeyCode, and so is its release.
 			if(Moga_Input.GetKeyDown(KeyCode.JoystickButton14))			
 			{
 				Debug.Log("Button A");
                 renderer.material.color = Color.red;
 			}
-			if(Moga_Input.GetKeyDown(KeyCode.Joystick1Button14))			
+			if(Moga_Input.GetKeyDown(aButtonKeyCode))			
 			{
 				Debug.Log("Button A");
                 renderer.material.color = Color.red;

@@ -89,7 +89,8 @@ public class MovingEnemyScript_Test : MonoBehaviour
 		if (stats.paused && jetSoundSource.isPlaying)
 			jetSoundSource.Stop ();
 
-		if (!stats.paused && !jetSoundSource.isPlaying && stats.isSoundFxOn) {
+		// Not restarted once the mission has failed, nor on levels 0 and 13 before launch.
+		if (!stats.paused && !jetSoundSource.isPlaying && stats.isSoundFxOn && stats.gameState != 4 && (launch || (stats.level != 0 && stats.level != 13))) {
 			jetSoundSource.Play ();
 			jetSoundSource.volume = 1f;
 		}
@@ -186,12 +187,12 @@ public class MovingEnemyScript_Test : MonoBehaviour
 			// if the target-plane is at least 600 units away the enemy plane will accelerate a little faster to catch up. 
 			//Closer in, the player's plane will have no problem catching up, so the speed interval is cut in half
 			if(CalculateDistance() > 600f)// If the enemy jet is 600 units away from the player
-				enemySpeed = Mathf.Lerp(enemySpeed, Random.Range(minSpeed, maxSpeed+1), 1f);// Adjust the enemy speed to catch up
+				enemySpeed = Mathf.Lerp(enemySpeed, Random.Range(minSpeed, maxSpeed+10), 1f);// Adjust the enemy speed to catch up
 			else
-				enemySpeed = Mathf.Lerp (enemySpeed, Random.Range (minSpeed, maxSpeed+10), 1f);// Adjust the enemy speed as its closing in on the player
+				enemySpeed = Mathf.Lerp (enemySpeed, Random.Range (minSpeed, maxSpeed+1), 1f);// Adjust the enemy speed as its closing in on the player
 			
 			// A Lerp with t of 1 returns the random value outright, so the speed jumps. With the
-			// defaults of 10 and 40, the float range is 10 to 41 when far and 10 to 50 when
+			// defaults of 10 and 40, the float range is 10 to 50 when far and 10 to 41 when
 			// closer. Storing the time makes the next jump wait speedChangeDelay seconds.
 			speedChangeTime = Time.timeSinceLevelLoad;// Change the time for when the next change of speed will be
 		}
@@ -329,8 +330,8 @@ public class MovingEnemyScript_Test : MonoBehaviour
 
 		// This next column of code determines how the angle of the enemy plane is compared with the target. The "Locater" is used to 
 		// denote which angle of the compass the enemy is pointing. When the angle of the abritrary North, South, East, West compass is 
-		// within the locater's range, then the enemy is being Chased by the player
-		if (locater.eulerAngles.y > backArrow.eulerAngles.y - 35 && locater.eulerAngles.y < backArrow.eulerAngles.y + 35 && isChasing == false)
+		// within the locater's range, across the 0/360 seam too, then the enemy is being Chased by the player
+		if (Mathf.Abs(Mathf.DeltaAngle(backArrow.eulerAngles.y, locater.eulerAngles.y)) < 35)
 			isChasing = true;	
 		else {
 			if (isChasing) {// The enemy is currently chasing the target and has the advantage
@@ -339,10 +340,11 @@ public class MovingEnemyScript_Test : MonoBehaviour
 			}
 		}
 
-		// Once the delay has passed, this runs every frame until a chase resets chaseStartTime,
-		// each time picking a new random turn and resetting the turn counter.
-		if (!isChasing && chaseStartTime + chaseChangeTimeDelay < Time.timeSinceLevelLoad) // The enemy is not being chased and we ahve expended the time alloted for the enemy to have the advantage. Time to change the game a little bit
+		// Once the delay has passed, one random turn is picked and the delay starts again.
+		if (!isChasing && chaseStartTime + chaseChangeTimeDelay < Time.timeSinceLevelLoad) { // The enemy is not being chased and we ahve expended the time alloted for the enemy to have the advantage. Time to change the game a little bit
 		    GoFar ();
+		    chaseStartTime = Time.timeSinceLevelLoad;
+		}
 
 		if (isChasing) // The enemy is being chased
 			damping = beingChasedDamping;// Slow down the damping. So when a player is facing an enemy, he must continually face towards the enemy. Otherwise, he will get away.
@@ -495,18 +497,18 @@ public class MovingEnemyScript_Test : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Compares raw 0 to 360 Euler angles within 40 degrees either way on pitch and yaw. For
-	/// example, an own yaw of 100 sees targets whose yaw lies between 60 and 140.
+	/// Compares Euler angles within 40 degrees either way on pitch and yaw, across the 0/360 seam.
+	/// For example, an own yaw of 10 sees targets whose yaw lies between 330 and 50.
 	/// </summary>
 	private void CheckTargetInSight (Vector3 rot) // Determine if the target is directly in front of the enemy plane.
 	{
-		if (rot.x < transform.eulerAngles.x + 40)
+		if (Mathf.DeltaAngle(transform.eulerAngles.x, rot.x) < 40)
 		{
-			if (rot.x > transform.eulerAngles.x - 40)
+			if (Mathf.DeltaAngle(transform.eulerAngles.x, rot.x) > -40)
 			{
-				if (rot.y < transform.eulerAngles.y + 40)
+				if (Mathf.DeltaAngle(transform.eulerAngles.y, rot.y) < 40)
 				{
-					if (rot.y > transform.eulerAngles.y - 40)// Only turn on if all cnditions above are satisfied.
+					if (Mathf.DeltaAngle(transform.eulerAngles.y, rot.y) > -40)// Only turn on if all cnditions above are satisfied.
 						targetInSight = true;
 					else
 						targetInSight = false;

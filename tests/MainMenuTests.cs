@@ -87,6 +87,10 @@ public class MainMenuTests
         using (var play = new Play(0))
         {
             play.Do("tap settingsButton", "tap joystickOn", "tap firstPersonOn", "tap soundFxOn", "tap musicOn", "tap graphicsHigh");
+            // The birds eye button's lower half, just above the orthogonal one: birds eye only.
+            play.Do("touch 548 400 Began", "touch 548 400 Ended");
+            Assert.Equal(1, play.Stats.cameraInUse);
+            play.Do("tap firstPersonOn");
             var menu = play.Find<MainMenuGuiManager>("MainMenu");
             Assert.Equal(0, menu.musicFileSource.volume);
             Assert.True(play.Shows("pointer"));
@@ -144,6 +148,9 @@ public class MainMenuTests
     public void EscapeOpensTheExitDialogWhereNoClosesItAndYesQuits()
     {
         using var play = new Play(0);
+        play.Do("tap settingsButton", "key escape");
+        Assert.True(play.Shows("newGameButton"));
+        Assert.False(play.Shows("closeGame"));
         play.Do("key escape");
         Assert.True(play.Shows("closeGame"));
         play.Do("tap no");

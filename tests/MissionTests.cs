@@ -125,6 +125,25 @@ public class WeaponTests
             for (int i = 0; i < 8 && enemy; i++) play.Do("hold fireButton 30");
             Assert.True(enemy == null);
         }
+        using (var play = Missions.Flying(1))
+        {
+            // The first listed enemy locked on, the second far off: the lock holds every frame.
+            var enemy = GameObject.Find("enemyJet_0Plane");
+            GameObject.Find("enemyJet_1Plane").transform.position = Player.TransformPoint(new Vector3(0, 0, -900));
+            enemy.transform.position = Player.TransformPoint(new Vector3(0, 0, 150));
+            play.Do("wait 3");
+            var controls = Player.GetComponent<Controls>();
+            for (int frame = 0; frame < 4; frame++, play.Do("frames 1"))
+                Assert.Equal(enemy, controls.enemy_1);
+
+            // A missile flying south gives up a target that falls behind it, just west of north.
+            var missile = (Rigidbody)Object.Instantiate(controls.rightMissile, new Vector3(0, 150, 0), Quaternion.Euler(0, 185, 0));
+            var behind = new GameObject("behind").transform;
+            behind.position = new Vector3(-2, 150, 30);
+            missile.GetComponent<MissileScript>().target = behind;
+            play.Do("frames 2");
+            Assert.True(missile.GetComponent<MissileScript>().target == null);
+        }
     }
 
     [Fact]
@@ -256,6 +275,13 @@ public class EndOfMissionTests
             play.Do("tap mainMenu");
             Assert.Equal("MainMenu", Application.loadedLevelName);
         }
+        using (var play = Missions.Flying(4))
+        {
+            Missions.Crash(play);
+            play.Do("key right", "key b");
+            Assert.Equal("Level4", Application.loadedLevelName);
+            Assert.Equal(-1, play.Stats.gameState);
+        }
     }
 
     [Fact]
@@ -269,7 +295,8 @@ public class EndOfMissionTests
         Assert.NotNull(GameObject.Find("EnemyMissile(Clone)"));
         play.Do("wait 2");
         Assert.True(play.Shows("comicBook"));
-        for (int page = 0; page < 4; page++) play.Do("tap next", "wait 1.1");
+        for (int page = 0; page < 3; page++) play.Do("tap next", "wait 1.1");
+        play.Do("key joystick 1 button 14");
         Assert.True(play.Shows("missionAccomplishedScreen"));
         Assert.False(play.Shows("comicBook"));
     }
@@ -324,6 +351,13 @@ public class HudTests
         Assert.False(play.Shows("enemyJet_0Indicator"));
         Assert.False(GameObject.Find("Radar").GetComponent<Radar>().enabled);
         play.Do("tap resumeButton");
+        // Above and just behind the jet: ahead of the close camera, behind the cockpit one. The
+        // marker stays in front of whichever camera is in use.
+        play.Do("key 3");
+        GameObject.Find("enemyJet_0Plane").transform.position = player.TransformPoint(new Vector3(0, 30, -5));
+        play.Do("frames 1");
+        Assert.True(play.Find<GUITexture>("enemyJet_0Indicator").transform.position.z > 0);
+        play.Do("key 1");
         var cam = play.Find<Camera>("closeCam").transform;
         var rest = cam.localPosition;
         play.Stats.shakeCamera = true;
@@ -360,6 +394,55 @@ public class EnemyFireTests
     }
 
     [Fact]
+    public void EnemyJetsKnowWhenTheyAreChasedTurnAwayOncePerDelayAndFireAcrossTheSeam()
+    {
+        using (var play = Missions.Flying(1))
+        {
+            var jet = GameObject.Find("enemyJet_0Plane").GetComponent<MovingEnemyScript_Test>();
+            jet.chaseChangeTimeDelay = 1;
+            play.Do("wait 1.5");
+            float turned = jet.chaseStartTime;
+            Assert.InRange(turned, 1, 1.5f);
+            play.Do("frames 3");
+            Assert.Equal(turned, jet.chaseStartTime);
+            // Behind the jet, which heads just west of south, and just west of north of it: it is
+            // chased, frame after frame.
+            jet.transform.rotation = Quaternion.Euler(0, 182, 0);
+            Player.position = jet.transform.position + Quaternion.Euler(0, 358, 0) * Vector3.forward * 40;
+            for (int frame = 0; frame < 4; frame++)
+            {
+                play.Do("frames 1");
+                Assert.Equal(jet.beingChasedDamping, jet.damping);
+            }
+        }
+        using (var play = Missions.Flying(11))
+        {
+            // Nose a little down and east of north, the player a little above and west of it.
+            var jet = GameObject.Find("enemyJet_1Plane").transform;
+            jet.rotation = Quaternion.Euler(2, 2, 0);
+            Player.position = jet.position + Quaternion.Euler(-2, 358, 0) * Vector3.forward * 100;
+            play.Do("wait 1");
+            Assert.NotNull(GameObject.Find("TurretBullet(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void IncomingMissileWarnsOnceAndItsWarningGoesWithThePlayer()
+    {
+        using var play = Missions.Flying(11);
+        var prefab = GameObject.Find("enemyJet_0Plane").GetComponent<MovingEnemyScript_Test>().missile.GetComponent<EnemyMissileScript>();
+        prefab.beep = null;
+        var warning = prefab.incomingMessage;
+        var missile = (Rigidbody)Object.Instantiate(prefab.rigidbody, Player.TransformPoint(new Vector3(0, 0, 60)), Player.rotation * Quaternion.Euler(0, 180, 0));
+        missile.GetComponent<EnemyMissileScript>().target = Player;
+        play.Do("frames 3");
+        Assert.Single(Engine.Visible<GUITexture>(), g => g.name == "incomingMessage(Clone)");
+        Missions.Crash(play);
+        Assert.False(play.Shows("incomingMessage(Clone)"));
+        Assert.True(warning != null && warning.activeSelf);
+    }
+
+    [Fact]
     public void HelicoptersDamoclesAndTheHummerGoAboutTheirLevels()
     {
         using (var play = Missions.Flying(9))
@@ -368,7 +451,10 @@ public class EnemyFireTests
             play.Do("wait 40");
             var heli = GameObject.Find("commanche_0");
             Assert.NotNull(heli);
-            Assert.True(Vector3.Distance(heli.transform.position, GameObject.Find("commanche_0Station").transform.position) < 140);
+            var station = GameObject.Find("commanche_0Station").transform;
+            Assert.True(Vector3.Distance(heli.transform.position, station.position) < 140);
+            // The jet comes at the station from the south, where the helicopter fires.
+            Player.position = station.position + new Vector3(0, -20, -150);
             play.Do("wait 25");
             Assert.True(Player.GetComponent<Controls>().HP < 100);
         }
@@ -376,6 +462,13 @@ public class EnemyFireTests
         {
             play.Do("wait 40");
             Assert.True(GameObject.Find("castle").GetComponent<CastleScript>().HP < 100);
+            // Three missiles reach the helicopter in one step: it falls once.
+            var heli = GameObject.Find("helicopter_0").transform;
+            var missile = Player.GetComponent<Controls>().rightMissile;
+            for (int i = 0; i < 3; i++) Object.Instantiate(missile, heli.position, Quaternion.identity);
+            play.Do("frames 2");
+            Assert.True(heli == null);
+            Assert.Equal(1, play.Stats.NumberOfPrimaryTargetsDestroyed);
         }
         using (var play = Missions.Flying(3))
         {
@@ -414,6 +507,8 @@ public class LevelScriptTests
         using (var play = Missions.Flying(3))
         {
             var damocles = GameObject.Find("DAMOCLES").transform;
+            int distance = (int)(damocles.position - Player.position).magnitude;
+            Assert.InRange(int.Parse(play.Find<GUIText>("distanceIndicator").text.Split(':')[1]), distance - 2, distance + 2);
             Player.position = GameObject.Find("level3Trigger").transform.position;
             play.Do("frames 2");
             float height = damocles.position.y;
