@@ -584,7 +584,7 @@ public class GameEndingManager : MonoBehaviour
 			
 			// Touch and gamepad must wait one second between page turns so that a single tap can't
 			// skip pages.
-			if ( ( Moga_Input.touchCount > 0 || Moga_Input.GetKeyUp( KeyCode.Joystick1Button14 ) ) && lastNextTime + 1.0f < Time.time  ) 
+			if ( lastNextTime + 1.0f < Time.time  ) 
 			{
 				if ( ( Moga_Input.touchCount > 0 && next.HitTest( Moga_Input.GetTouch(0).position ) && Moga_Input.GetTouch(0).phase == TouchPhase.Ended ) ||
 					   Moga_Input.GetKeyUp( KeyCode.Joystick1Button14 ) 
